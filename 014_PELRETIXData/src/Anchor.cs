@@ -202,7 +202,7 @@ namespace PELRETIX.Data
         public Anchor(int Id, string Filepath)
         {
             var languages = new List<Language>();
-            Language.GetAll(Helper.Helper.REBunpackDirectory);
+            CommonData.Language.GetAll(Helper.Helper.REBunpackDirectory);
             // Both tables are joined, so the ID column is read as "Anchor.ID" to select the Anchor
             // table's key by name.
             string selectstring = "select * from Anchor left join AnchorFire on AnchorFire.anchorID = Anchor.ID where Anchor.id='" + Id + "'";
@@ -895,7 +895,7 @@ namespace PELRETIX.Data
         public static List<Anchor> GetAll(string Filepath)
         {
             var languages = new List<Language>();
-            Language.GetAll(Helper.Helper.MUunpackDirectory);
+            CommonData.Language.GetAll(Helper.Helper.MUunpackDirectory);
             var AL = new List<Anchor>();
             // With no WHERE clause and a left join, an anchor that has more than one AnchorFire
             // row appears once for each of those rows.

@@ -11,7 +11,7 @@ namespace PELRETIX.Data
     /// </summary>
     public class Family
     {
-        public Helper.CalcData calcOutputData;
+        public CalcData calcOutputData;
 
         public string Filepath { get; set; }
         public decimal Divation { get; set; }
