@@ -5,15 +5,12 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using TORNEVAN.Data.Enums;
-using TORNEVAN.OTypes;
-using TORNEVAN.Helper;
 using System.Runtime.CompilerServices;
 using TORNEVAN.Project;
 using TORNEVAN.Data;
 
 namespace TORNEVAN.Calculate
 {
-	[Guid("63115A18-D1DB-4FE1-802D-9D976690EF98")]
 	public partial class Calculate : ICloneable
 	{
 		internal struct polygon_section

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace TORNEVAN.Calculate
 {
-    [Guid("63115A18-D1DB-4FE1-802D-9D976690EF98")]
     public partial class Calculate : System.ICloneable
     {
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using TORNEVAN.Data.Resistance;
 using TORNEVAN.Data.Enums;
 using TORNEVAN.Data;
 using TORNEVAN.Project;

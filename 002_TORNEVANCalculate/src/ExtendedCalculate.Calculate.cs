@@ -1,6 +1,5 @@
 using TORNEVAN.Project;
 using TORNEVAN.Data;
-using TORNEVAN.Interfaces;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Helper;

@@ -1,5 +1,4 @@
 using TORNEVAN.Project;
-using TORNEVAN.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Point = TORNEVAN.Calculate.Calculate.Point;
-using SheetAlignment = TORNEVAN.Data.SheetAlignment;
-using HalfSheetAlignment = TORNEVAN.Data.HalfSheetAlignment;
 using TORNEVAN.Data;
 
 namespace TORNEVAN.Calculate

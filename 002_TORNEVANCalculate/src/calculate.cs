@@ -343,11 +343,11 @@ namespace TORNEVAN.Calculate
             // plate-to-anchor distance gives a rotation compared against the required one.
             // Example: length 100, max tension 20000, area 100 gives 100 × 200 / 210000 ≈ 0.095;
             // with smax 50 the rotation is ≈ 0.0019.
-            double leverArm = (this.localTornevanProject.Seismic.strLenght * (this.finalData.tensionLoadOnAnchor.Max() / this.arm.af) / 210000);
+            double leverArm = ((double)this.localTornevanProject.Seismic.strLenght * (this.finalData.tensionLoadOnAnchor.Max() / this.arm.af) / 210000);
             // smax is the largest of the four edge distances; it must be nonzero, or the rotation
             // ratio becomes infinite or NaN.
             double smax = this.CalculateSmax();
-            if ((leverArm / smax) < this.localTornevanProject.Seismic.requiredRotation)
+            if ((leverArm / smax) < (double)this.localTornevanProject.Seismic.requiredRotation)
             {
                 return false;
             }

@@ -37,7 +37,7 @@ namespace TORNEVAN.Pdf
         /// combination the input section shows. decisiveCombinationResult chooses the approval
         /// wording, where the value 1 has a special meaning (see SetConditionalTranslationsInPdf).
         /// </summary>
-        public Pdf(Family inputFamily, Anchor inputAnchor, Base inputProject, Layout inputLayout, Calculate inputCalcData, bool isDebug, int decisiveCombinationResult, int decisiveCombo, Dictionary<int, double> allResults)
+        public Pdf(Family inputFamily, Anchor inputAnchor, Base inputProject, Layout inputLayout, TORNEVAN.Calculate.Calculate inputCalcData, bool isDebug, int decisiveCombinationResult, int decisiveCombo, Dictionary<int, double> allResults)
         {
             anchorData = new PdfAnchor(inputFamily,
                 inputAnchor,
@@ -621,7 +621,7 @@ namespace TORNEVAN.Pdf
         /// edge cases without failure bodies from resultData.edgeCaseList, so later drawing sees
         /// only the remaining cases.
         /// </summary>
-        private void SetConditionalTranslationsInPdf(decimal deviation, Base project, Calculate calcData, int decisiveCombinationResult)
+        private void SetConditionalTranslationsInPdf(decimal deviation, Base project, TORNEVAN.Calculate.Calculate calcData, int decisiveCombinationResult)
         {
             // Runs first so both splitting texts are set, possibly to empty, before anything else.
             SetSplittingFailureVerificationTranslationsInPdf(project, calcData);
@@ -936,7 +936,7 @@ namespace TORNEVAN.Pdf
         /// Without fire, the choice depends on cracked concrete, whether the edge distance meets
         /// the minimum concrete cover, and whether crack reinforcement is present.
         /// </summary>
-        private void SetSplittingFailureVerificationTranslationsInPdf(Base project, Calculate calcData)
+        private void SetSplittingFailureVerificationTranslationsInPdf(Base project, TORNEVAN.Calculate.Calculate calcData)
         {
             var isEurocodeEnabled = project.Eurocode.enabled;
 
@@ -1041,7 +1041,7 @@ namespace TORNEVAN.Pdf
         /// Collects the active precheck warnings one per line, in a fixed order. It returns an
         /// empty string when no flag is set.
         /// </summary>
-        private string GetSpacingPrecheckWarning(Calculate calcData)
+        private string GetSpacingPrecheckWarning(TORNEVAN.Calculate.Calculate calcData)
         {
             var warningMessages = new StringBuilder();
 
@@ -1411,7 +1411,7 @@ namespace TORNEVAN.Pdf
             // point.
             if (projectData.plateCorners.Count == 1)//if the plate is circular
             {
-                g.DrawEllipse(pen, new Rectangle((int)projectData.plateCorners[0].X - 150, (int)projectData.plateCorners[0].Y - 150, 300, 300));//draws the initial around 
+                g.DrawEllipse(pen, new System.Drawing.Rectangle((int)projectData.plateCorners[0].X - 150, (int)projectData.plateCorners[0].Y - 150, 300, 300));//draws the initial around 
             }
             else//if it is any other shape
             {
