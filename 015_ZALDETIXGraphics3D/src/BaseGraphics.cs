@@ -83,6 +83,7 @@ namespace ZALDETIX.Graphics3D
             GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             GL.Enable(EnableCap.ColorMaterial);
             GL.ShadeModel(ShadingModel.Smooth);
+            scene.loadtexture(NPOTSupport);
         }
 
         public void ResetCamera() 
