@@ -1,5 +1,6 @@
 namespace TORNEVAN.Graphics3D
 {
+    using CommonData;
     using TORNEVAN.Project;
     using OpenTK;
     using OpenTK.Graphics.OpenGL;

@@ -2,11 +2,9 @@ using System;
 using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
-using TornevanGeom;
 using System.Drawing;
 using System.Drawing.Imaging;
 using TORNEVAN.Project;
-using Poly2Tri;
 using System.Reflection;
 
 namespace TORNEVAN.Graphics3D

@@ -392,6 +392,7 @@ namespace TORNEVAN.Graphics3D
 
                 //////////////CILINDRO////////////
                 case 4:
+                {
                     // cylinder
                     Vector3 origin = new Vector3(Scene.fixed_origin);
                     Vector3 destination = new Vector3(origin.X, origin.Y - depth, origin.Z);
@@ -433,6 +434,7 @@ namespace TORNEVAN.Graphics3D
                         }
                     }                   
                     break;
+                }
                 ///////////CORDOLO (SOLO MORTAIO)///////////
                 case 99:                    
                     // Free outline, used only when plateRadius is zero; otherwise the plate is

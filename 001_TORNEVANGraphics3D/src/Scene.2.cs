@@ -8,7 +8,6 @@ using OpenTK.Graphics;
 using OpenTK.Input;
 using System.Drawing;
 using TORNEVAN.Project;
-using p2t;
 
 
 
@@ -436,7 +435,7 @@ namespace TORNEVAN.Graphics3D
         internal void findRowColMatrix(){
             ancora.nAnchorX = 0;
             ancora.nAnchorZ = 0;
-            Boolean nAnchorX_on=false;
+            bool nAnchorX_on=false;
             int rowCount = 0;
             // A config of [[1,1],[0,0],[1,1]] gives nAnchorX = 2 and nAnchorZ = 2.
             for(int i=0;i<ancora.config.Length;i++){

@@ -38,6 +38,8 @@ namespace TORNEVAN.Graphics2D
         public void glLoad()
         {
             GL.Enable(EnableCap.DepthTest);
+            // Everything is drawn at z = 0 in painter's order, so a later item must pass on equal depth.
+            GL.DepthFunc(DepthFunction.Lequal);
             GL.Enable(EnableCap.Texture2D);
             GL.Enable(EnableCap.Multisample);
             GL.Hint(HintTarget.PointSmoothHint, HintMode.Nicest);
@@ -55,7 +57,6 @@ namespace TORNEVAN.Graphics2D
             GL.Ortho(xmin, xmax, ymin, ymax, -1, 1); // Обзор в два раза больше поля рисования
             GL.Viewport(0, 0, w, h); // Использовать всю поверхность элемента GLControl
 
-            GL.End();
         }
 
         public void glPaint()
