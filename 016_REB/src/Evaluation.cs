@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using REB.Calculate;
 using REB.Project;
+using Rebar = REB.Calculate.Rebar;
 
 using OutputManager;
 

@@ -12,6 +12,6 @@ namespace REB
     /// </summary>
     public struct GeometrySection
     {
-        public double area, CentroidX, CentroidY, InertiaX, InertiaY, InertiaXY, alfa, PrincipalInertiaA, PrincipalInertiaB;
+        public double area, scx, scy, ix, iy, ixy, alfa, ia, ib;
     }
 }
