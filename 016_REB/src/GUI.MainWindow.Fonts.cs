@@ -55,12 +55,13 @@ namespace REB
             this.automaticStart = automaticStart;
             
             InitializeComponent();
+            ConnectEventHandlers();
             InitForm();
         }
 
         private void WindowLayout()
         {
-            WindowState = userSettings.WindowState;
+            WindowState = (System.Windows.WindowState)userSettings.WindowState;
             WindowStartupLocation = WindowStartupLocation.Manual;
             Left = userSettings.FormLocation.X;
             Top = userSettings.FormLocation.Y;

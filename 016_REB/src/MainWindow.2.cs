@@ -379,7 +379,7 @@ namespace REB
             //  Save the form size and location
             userSettings.FormSize = new System.Drawing.Size { Height = (int)this.Height, Width = (int)this.Width };
             userSettings.FormLocation = new System.Drawing.Point { X = (int)this.Left, Y = (int)this.Top };
-            userSettings.WindowState = this.WindowState;
+            userSettings.WindowState = (Settings.WindowState)this.WindowState;
         }
         /// <summary>
         /// close all opened windows

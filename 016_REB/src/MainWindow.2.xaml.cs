@@ -16,7 +16,6 @@ using OpenTK;
 using OpenTK.Audio;
 using OpenTK.Graphics;
 using OpenTK.Input;
-using WCP.Splashscreen;
 
 namespace REB
 {
@@ -598,7 +597,7 @@ namespace REB
             if (projectData != null)
             {
                 // The input type is cast from the index, so the combo order must match InputType.
-                projectData.existingStructure.upper.longitudinal.inputType = (InputType)cmbOSULinputType.SelectedIndex;
+                projectData.existingStructure.upper.longitudinal.inputType = (Project.InputType)cmbOSULinputType.SelectedIndex;
             }
             if (updateGUIelementsOpacity)
             {
@@ -621,7 +620,7 @@ namespace REB
             }
             if (projectData != null)
             {
-                projectData.existingStructure.upper.transverse.inputType = (InputType)cmbOSUTinputType.SelectedIndex;
+                projectData.existingStructure.upper.transverse.inputType = (Project.InputType)cmbOSUTinputType.SelectedIndex;
             }
             if (updateGUIelementsOpacity)
             {
@@ -644,7 +643,7 @@ namespace REB
             }
             if (projectData != null)
             {
-                projectData.existingStructure.bottom.longitudinal.inputType = (InputType)cmbOSBLinputType.SelectedIndex;
+                projectData.existingStructure.bottom.longitudinal.inputType = (Project.InputType)cmbOSBLinputType.SelectedIndex;
             }
             if (updateGUIelementsOpacity)
             {
@@ -667,7 +666,7 @@ namespace REB
             }
             if (projectData != null)
             {
-                projectData.existingStructure.bottom.transverse.inputType = (InputType)cmbOSBTinputType.SelectedIndex;
+                projectData.existingStructure.bottom.transverse.inputType = (Project.InputType)cmbOSBTinputType.SelectedIndex;
             }
             if (updateGUIelementsOpacity)
             {
@@ -690,7 +689,7 @@ namespace REB
             }
             if (projectData != null)
             {
-                projectData.newStructure.upper.longitudinal.inputType = (InputType)cmbNSULinputType.SelectedIndex;
+                projectData.newStructure.upper.longitudinal.inputType = (Project.InputType)cmbNSULinputType.SelectedIndex;
             }
             if (updateGUIelementsOpacity)
             {
@@ -713,7 +712,7 @@ namespace REB
             }
             if (projectData != null)
             {
-                projectData.newStructure.bottom.longitudinal.inputType = (InputType)cmbNSBLinputType.SelectedIndex;
+                projectData.newStructure.bottom.longitudinal.inputType = (Project.InputType)cmbNSBLinputType.SelectedIndex;
             }
             if (updateGUIelementsOpacity)
             {
@@ -774,7 +773,7 @@ namespace REB
                 RebarView rb = (RebarView)cmbNSRebarType.SelectedItem;
                 // A new Rebar is built from the view's values, so the project holds its own rebar
                 // type, separate from the list item.
-                projectData.newStructure.rebarType = new Rebar(rb.id, rb.rebarName, rb.rebarFyk, rb.rebarFtk, rb.rebarEuk);
+                projectData.newStructure.rebarType = new Project.Rebar(rb.id, rb.rebarName, rb.rebarFyk, rb.rebarFtk, rb.rebarEuk);
 
                 if (!loading)
                 {
@@ -788,7 +787,7 @@ namespace REB
             if (projectData != null && cmbOSRebarType.SelectedItem != null)
             {
                 RebarView rb = (RebarView)cmbOSRebarType.SelectedItem;
-                projectData.existingStructure.rebarType = new Rebar(rb.id, rb.rebarName, rb.rebarFyk, rb.rebarFtk, rb.rebarEuk);
+                projectData.existingStructure.rebarType = new Project.Rebar(rb.id, rb.rebarName, rb.rebarFyk, rb.rebarFtk, rb.rebarEuk);
                 if (!loading)
                 {
                     StartCalculation();
@@ -800,7 +799,7 @@ namespace REB
         {
             // Handlers are attached before the control is placed in the host, so its Load event is
             // caught when the handle is created.
-            glControl = new REB.Graphics3D.CustomGLControl();
+            glControl = new CustomGLControl();
             HandlersManager();
             winFormHost.Child = glControl;
         }

@@ -1,5 +1,4 @@
 using TORNEVAN.Splashscreen;
-using REB.CALCULATE;
 using REB.Data;
 using REB.Graphics3D;
 using REB.Pdf;

@@ -13,7 +13,6 @@ using REB.Data;
 using REB.Graphics3D;
 using REB.Project;
 using Settings;
-using WCP.Splashscreen;
 using Application = System.Windows.Application;
 using Cursors = System.Windows.Input.Cursors;
 using Point = System.Drawing.Point;

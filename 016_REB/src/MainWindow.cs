@@ -16,14 +16,9 @@ using Newtonsoft.Json;
 
 using REB.Data;
 using REB.Project;
-using REB.Tables;
-using REB.Display;
-using REB.Model;
-using REB.General;
 
 using Helper;
 using System.Windows.Forms;
-using REB.Output;
 using REB.Calculate;
 
 namespace REB
@@ -317,7 +312,7 @@ namespace REB
             if (diameters.Count > 0)
             {
                 //set selectedProduct to product that has user diameters avaible.
-                foreach (REB.Data.Family product in REB.Data.REBdata.families)
+                foreach (REB.Data.Family product in REBdata.families)
                 {
                     foreach (REB.Data.Family_drilling_method drilling in product.family_drilling_methods)
                     {

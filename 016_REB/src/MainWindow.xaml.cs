@@ -1,6 +1,5 @@
 using TORNEVAN.Splashscreen;
 using CommonData;
-using DoCalc;
 using Helper;
 using Newtonsoft.Json;
 using OpenTK;
@@ -169,7 +168,7 @@ namespace REB
             // The image is rendered at 2200 x 1800 whatever the on-screen control size. The file
             // name is a 14-digit year-to-second stamp, so two shots in the same second get the
             // same name.
-            graphics.TakeScreen(2200, 1800, glControl.Width, glControl.Height, true, s, DateTime.Now.ToString("yyyyMMddHHmmss"), projectData, calculate.evaluationData, this.calculationDone);
+            graphics.TakeScreen(2200, 1800, glControl.Width, glControl.Height, true, s, DateTime.Now.ToString("yyyyMMddHHmmss"), projectData, DoCalc.calculate.evaluationData, this.calculationDone);
 
             System.Windows.MessageBox.Show(Helper.Helper.getWords("0393") + " " + s);
         }

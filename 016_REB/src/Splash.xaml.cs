@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Helper;
 
-namespace Launcher
+namespace TORNEVAN.Splashscreen
 {
     /// <summary>
     /// Interaction logic for Splash.xaml
