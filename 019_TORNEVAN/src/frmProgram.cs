@@ -132,9 +132,19 @@ namespace WindowsFormsApplication1
             Controls.Add(status);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            FormClosed += (s, e) => { if (this.automaticStart) EndApplication(); };
 
             NewProject();
             cmbSection.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Started on its own, this window ends the launcher's application when it closes (the
+        /// launcher hides itself), as REB's window does.
+        /// </summary>
+        private static void EndApplication()
+        {
+            System.Windows.Application.Current?.Shutdown();
         }
 
         private DataGridView Grid(DockStyle dock, params string[] columns)

@@ -32,7 +32,7 @@ namespace Start
                 Console.Error.WriteLine("Start: " + module + " is not enabled.");
                 return 1;
             }
-            // The only module started: closing its window ends the program, as on an automatic start.
+            // Closing the module's window ends the program.
             Application.Run(window);
             return 0;
         }
@@ -48,15 +48,17 @@ namespace Start
 
         /// <summary>
         /// The module's window, or null when the module is not enabled (or not one of these two).
+        /// Not an automatic start: the shipped data offers several modules, so the launcher would
+        /// let the user choose.
         /// </summary>
         internal static Form CreateWindow(string module, LauncherData launcherData)
         {
             switch (module.ToUpperInvariant())
             {
                 case "TORNEVAN":
-                    return launcherData.AbilitationTORNEVAN ? new frmProgram(Helper.Helper.ACPunpackDirectory, launcherData.TORNEVAN, true) : null;
+                    return launcherData.AbilitationTORNEVAN ? new frmProgram(Helper.Helper.ACPunpackDirectory, launcherData.TORNEVAN, false) : null;
                 case "ZALDETIX":
-                    return launcherData.AbilitationZALDETIX ? new ZALDETIX.MainWindow(Helper.Helper.MUunpackDirectory, launcherData.ZALDETIX, true) : null;
+                    return launcherData.AbilitationZALDETIX ? new ZALDETIX.MainWindow(Helper.Helper.MUunpackDirectory, launcherData.ZALDETIX, false) : null;
             }
             return null;
         }

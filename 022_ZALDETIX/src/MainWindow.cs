@@ -56,6 +56,16 @@ namespace ZALDETIX
 
             Controls.Add(glControl);
             Controls.Add(btnScreenshot);
+            FormClosed += (s, e) => { if (this.automaticStart) EndApplication(); };
+        }
+
+        /// <summary>
+        /// Started on its own, this window ends the launcher's application when it closes (the
+        /// launcher hides itself), as REB's window does.
+        /// </summary>
+        private static void EndApplication()
+        {
+            System.Windows.Application.Current?.Shutdown();
         }
 
         private void glControl_Load(object sender, EventArgs e)
