@@ -23,7 +23,6 @@ namespace Helper
 
         public static void StartDiagnostic()
         {
-            detector = new GLDiagnostics();
             detector.checkGL();
         }
 

@@ -24,10 +24,8 @@ namespace SQLiteManager
         /// </summary>
         public void SqReaderInit(string sql)
         {
-            if (sqReader != null) Close();
-            myconnection = new SqliteConnection(connectionString);
-            myconnection.Open();
-            command = new SqliteCommand(sql, myconnection);
+            // The same connection and command as an insert, then a reader on it.
+            SqInsertInit(sql);
             sqReader = command.ExecuteReader();
         }
 

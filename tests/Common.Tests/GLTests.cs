@@ -17,13 +17,11 @@ namespace Common.Tests
         /// Clears to white with an orthographic view of the cube [-1, 1], draws, and counts the
         /// pixels whose red or green channel is dark.
         /// </summary>
-        private static int DrawAndCountDark(System.Action<GLDiagnostics> draw, bool green = false)
+        private static int DrawAndCountDark(System.Action draw, bool green = false)
         {
             using (var window = new GameWindow(Size, Size))
             {
                 window.MakeCurrent();
-                var detector = new GLDiagnostics();
-                detector.checkGL();
                 GL.Viewport(0, 0, Size, Size);
                 GL.ClearColor(1f, 1f, 1f, 1f);
                 GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
@@ -33,7 +31,7 @@ namespace Common.Tests
                 GL.MatrixMode(MatrixMode.Modelview);
                 GL.LoadIdentity();
 
-                draw(detector);
+                draw();
 
                 var pixels = new byte[Size * Size * 4];
                 GL.ReadPixels(0, 0, Size, Size, PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
@@ -47,8 +45,10 @@ namespace Common.Tests
         [Fact]
         public void GLDiagnosticsReadsTheCurrentContext()
         {
-            DrawAndCountDark(detector =>
+            DrawAndCountDark(() =>
             {
+                var detector = new GLDiagnostics();
+                detector.checkGL();
                 Assert.Equal(GL.GetString(StringName.Version), detector.Version);
                 Assert.True(detector.isGLVersionOK);
                 Assert.True(detector.isNPOTSupported);
@@ -58,7 +58,7 @@ namespace Common.Tests
         [Fact]
         public void LabelDrawsItsTextInsideItsQuad()
         {
-            int dark = DrawAndCountDark(detector =>
+            int dark = DrawAndCountDark(() =>
             {
                 GL.Enable(EnableCap.Texture2D);
                 GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
@@ -77,7 +77,7 @@ namespace Common.Tests
             var top = new List<Vector3> { new Vector3(-0.5f, 0.5f, 0.5f), new Vector3(0.5f, 0.5f, 0.5f), new Vector3(0.5f, 0.5f, -0.5f), new Vector3(-0.5f, 0.5f, -0.5f) };
             var btm = new List<Vector3> { new Vector3(-0.5f, -0.5f, 0.5f), new Vector3(0.5f, -0.5f, 0.5f), new Vector3(0.5f, -0.5f, -0.5f), new Vector3(-0.5f, -0.5f, -0.5f) };
 
-            int dark = DrawAndCountDark(detector => new Geometry().DrawParallelepiped(top, btm, 255, 200, 0, 0, false, 0), green: true);
+            int dark = DrawAndCountDark(() => new Geometry().DrawParallelepiped(top, btm, 255, 200, 0, 0, false, 0), green: true);
 
             Assert.Equal(Size * Size / 4, dark);
         }

@@ -150,19 +150,15 @@ namespace Updater.Tests
         }
 
         [Fact]
-        public void AskForUpdates_with_an_older_version_is_updatable_with_the_installer()
+        public void AskForUpdates_is_updatable_with_the_installer_only_for_an_older_version()
         {
             InstallerData data = new Updater(_config).AskForUpdates(Data(_config.BaseProgramVersion));
 
             Assert.True(data.Enabled);
             Assert.True(data.Updatable);
             Assert.Equal(Path.GetFileName(_fixture.InstallerPath), data.File);
-        }
 
-        [Fact]
-        public void AskForUpdates_with_the_current_version_is_not_updatable()
-        {
-            InstallerData data = new Updater(_config).AskForUpdates(Data(ServerFixture.ProgramVersion));
+            data = new Updater(_config).AskForUpdates(Data(ServerFixture.ProgramVersion));
 
             Assert.True(data.Enabled);
             Assert.False(data.Updatable);
@@ -178,22 +174,13 @@ namespace Updater.Tests
         }
 
         [Fact]
-        public void AskForMD5_gives_the_installer_hash_as_UpdateManager_computes_it()
-        {
-            var updater = new Updater(_config);
-            updater.AskForUpdates(Data(_config.BaseProgramVersion));
-
-            Assert.Equal(UpdateManager.GetMd5HashOfFile(_fixture.InstallerPath), updater.AskForMD5());
-        }
-
-        [Fact]
-        public void AskForMD5_needs_the_session_and_DiscardInstaller_ends_it()
+        public void AskForMD5_needs_the_session_gives_the_installer_hash_and_DiscardInstaller_ends_it()
         {
             Assert.Null(new Updater(_config).AskForMD5());
 
             var updater = new Updater(_config);
             updater.AskForUpdates(Data(_config.BaseProgramVersion));
-            Assert.NotNull(updater.AskForMD5());
+            Assert.Equal(UpdateManager.GetMd5HashOfFile(_fixture.InstallerPath), updater.AskForMD5());
 
             updater.DiscardInstaller();
 
