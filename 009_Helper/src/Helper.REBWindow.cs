@@ -8,7 +8,6 @@ namespace Helper
     using System.IO;
     using System.Windows.Input;
     using System.Windows.Media.Imaging;
-    using Mono.Data.Sqlite;
 
     #endregion
 
@@ -90,24 +89,15 @@ namespace Helper
         }
 
         /// <summary>
-        /// Writes the icon of the program (its name and ID in the launcher's database) as icon.ico
-        /// into directory, which ends with a separator.
+        /// Writes the icon of the program (its ID in the launcher's database) as icon.ico into
+        /// directory, which ends with a separator.
         /// </summary>
         public static void ExtractIcon(string programName, string directory, int programID)
         {
-            using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(SQLiteUnpackDirectory, "launcherdb.sqlite") + ";Version=3;FailIfMissing=True"))
+            Icon icon = new CommonData.SQLiteData().getProgramIcon(SQLiteUnpackDirectory, programID);
+            using (FileStream file = File.Create(directory + "icon.ico"))
             {
-                connection.Open();
-                using (SqliteCommand command = new SqliteCommand("SELECT icon FROM Program_Settings WHERE program_ID = @id AND programName = @name", connection))
-                {
-                    command.Parameters.AddWithValue("@id", programID);
-                    command.Parameters.AddWithValue("@name", programName);
-                    byte[] icon = command.ExecuteScalar() as byte[];
-                    if (icon != null)
-                    {
-                        File.WriteAllBytes(directory + "icon.ico", icon);
-                    }
-                }
+                icon.Save(file);
             }
         }
 

@@ -111,7 +111,8 @@ namespace REB.Calculate
         /// EN 1992-1-1 8.4.3 and table 8.2 for the most stressed bar of the layer (compressed
         /// bars take alpha 1). fbd is multiplied by eta1 (0.7 for poor bond) and eta2 (bars over
         /// 32 mm). Transverse bars count as sum Ast along lb,rqd with K = 0.05 when they lie
-        /// between the bars and the face, else 0. p is the transverse pressure (N/mm²).
+        /// between the bars and the existing structure's face (the bars' cover tcces), else 0. p
+        /// is the transverse pressure (N/mm²).
         /// </summary>
         private bool BasicLength(LengthVerification v, Project.ReinforcementData bars, Project.BondCondition bond, double fyk,
             Rebar[] rebars, Project.ReinforcementData transverse, double astmin)
@@ -137,7 +138,7 @@ namespace REB.Calculate
             if (transverse != null && transverse.ss > 0)
             {
                 v.ast = Math.PI * Math.Pow(transverse.diameter, 2) / 4 * Math.Floor(v.lbrqd / transverse.ss);
-                v.k = transverse.ConcreteCover < bars.ConcreteCover ? 0.05 : 0;
+                v.k = transverse.ConcreteCover < rebars.Min(r => r.tcces) ? 0.05 : 0;
             }
             v.lambda = (v.ast - astmin) / v._as;
             v.alpha3 = compression ? 1 : Limit(1 - v.k * v.lambda, 0.7, 1);
