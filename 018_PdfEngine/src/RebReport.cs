@@ -15,13 +15,11 @@ namespace PdfEngine
     /// </summary>
     public class RebReport : Report
     {
-        readonly JObject words;
         readonly JObject project;
         readonly JObject evaluation;
 
         public RebReport(JObject reportData) : base(reportData)
         {
-            words = json["pdfWords"] as JObject ?? new JObject();
             project = json["projectData"] as JObject ?? new JObject();
             evaluation = json["evaluationData"] as JObject ?? new JObject();
         }
@@ -30,11 +28,6 @@ namespace PdfEngine
         /// REB opens the report from its resources folder.
         /// </summary>
         public override string OutputPath => ResourcesPath + Str(info["fileName"]);
-
-        string W(string name)
-        {
-            return Str(words[name]);
-        }
 
         /// <summary>
         /// The word at an enum's value in one of the word lists; the value itself when the list
@@ -281,11 +274,6 @@ namespace PdfEngine
             {
                 AddRow(table, new[] { symbol }.Concat(values.Select(v => v == null ? "" : Num(v, format) + unit)).ToArray());
             }
-        }
-
-        static IEnumerable<JToken> Items(JToken list)
-        {
-            return list is JArray array ? array : Enumerable.Empty<JToken>();
         }
     }
 }

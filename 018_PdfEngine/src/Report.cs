@@ -1,6 +1,8 @@
 using System;
 using System.Globalization;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using MigraDocCore.DocumentObjectModel;
 using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes;
@@ -20,6 +22,8 @@ namespace PdfEngine
     {
         protected readonly JObject json;
         protected readonly JObject info;
+        /// <summary>The report's texts, translated by the caller (pdfWords).</summary>
+        protected readonly JObject words;
         protected readonly Document document = new Document();
         protected Section section;
 
@@ -31,6 +35,7 @@ namespace PdfEngine
             {
                 throw new InvalidDataException("the report data holds no pdfInfo");
             }
+            words = json["pdfWords"] as JObject ?? new JObject();
 
             // PdfSharpCore's own font resolver finds the fonts in the system folders: Arial on
             // Windows, DejaVu Sans (fonts-dejavu-core) on Linux.
@@ -222,6 +227,22 @@ namespace PdfEngine
                 return token.ToString();
             }
             return ((double)token).ToString(format, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// The translated text of one of the report's words.
+        /// </summary>
+        protected string W(string name)
+        {
+            return Str(words[name]);
+        }
+
+        /// <summary>
+        /// The elements of a JSON list; none when it is missing or not a list.
+        /// </summary>
+        protected static IEnumerable<JToken> Items(JToken list)
+        {
+            return list is JArray array ? array : Enumerable.Empty<JToken>();
         }
 
         protected static double Dbl(JToken token)

@@ -14,7 +14,6 @@ namespace PdfEngine
     /// </summary>
     public class TornevanReport : Report
     {
-        readonly JObject words;
         readonly JObject anchor;
         readonly JObject variables;
         readonly JObject results;
@@ -23,17 +22,11 @@ namespace PdfEngine
 
         public TornevanReport(JObject reportData) : base(reportData)
         {
-            words = json["pdfWords"] as JObject ?? new JObject();
             anchor = json["anchorData"] as JObject ?? new JObject();
             variables = json["calcVariables"] as JObject ?? new JObject();
             results = json["resultData"] as JObject ?? new JObject();
             project = json["projectData"] as JObject ?? new JObject();
             input = json["inputData"] as JObject ?? new JObject();
-        }
-
-        string W(string name)
-        {
-            return Str(words[name]);
         }
 
         string YesNo(JToken flag)
@@ -373,11 +366,6 @@ namespace PdfEngine
         {
             JToken[] items = Items(list).ToArray();
             return anchorNumber >= 1 && anchorNumber <= items.Length ? items[anchorNumber - 1] : null;
-        }
-
-        static System.Collections.Generic.IEnumerable<JToken> Items(JToken list)
-        {
-            return list is JArray array ? array : Enumerable.Empty<JToken>();
         }
     }
 }
