@@ -505,10 +505,11 @@ namespace WindowsFormsApplication1
             }
         }
 
+        /// <summary>
+        /// Every product of the datafile on the project's layout, which ProjectChanged keeps populated.
+        /// </summary>
         internal void mnuCalculate_Click(object sender, EventArgs e)
         {
-            if (projectData.Anchorgroup != "Z")
-                projectData.Layout.Populate(projectData);
             results.Clear();
             var messages = new SortedSet<string>();
             foreach (TORNEVAN.Data.Family family in datafile.families)

@@ -37,7 +37,7 @@ namespace TORNEVAN.Poly2Tri
                         clipped = true;
                         break;
                     }
-                    if (turn < 0 || !IsEar(ring, i, a, b, c))
+                    if (turn < 0 || !IsEar(ring, a, b, c))
                         continue;
                     polygon.Triangles.Add(new DelaunayTriangle(a, b, c));
                     ring.RemoveAt(i);
@@ -49,13 +49,11 @@ namespace TORNEVAN.Poly2Tri
             }
         }
 
-        private static bool IsEar(List<PolygonPoint> ring, int i, PolygonPoint a, PolygonPoint b, PolygonPoint c)
+        private static bool IsEar(List<PolygonPoint> ring, PolygonPoint a, PolygonPoint b, PolygonPoint c)
         {
-            int n = ring.Count;
-            for (int j = 0; j < n; j++)
+            foreach (PolygonPoint p in ring)
             {
-                PolygonPoint p = ring[j];
-                if (j == i || p == a || p == c || Same(p, a) || Same(p, b) || Same(p, c))
+                if (Same(p, a) || Same(p, b) || Same(p, c))
                     continue;
                 if (Cross(a, b, p) >= 0 && Cross(b, c, p) >= 0 && Cross(c, a, p) >= 0)
                     return false;
