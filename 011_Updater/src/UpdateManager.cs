@@ -158,7 +158,7 @@ namespace Updater
         /// </summary>
         /// <param name="pathFile">path of file</param>
         /// <returns>string containing file's md5</returns>
-        internal static string GetMd5HashOfFile(string pathFile)
+        private static string GetMd5HashOfFile(string pathFile)
         {
             using (var md5 = MD5.Create())
             {

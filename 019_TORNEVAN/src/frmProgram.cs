@@ -65,14 +65,14 @@ namespace WindowsFormsApplication1
             LoadWords();
 
             var menu = new MenuStrip();
-            var mnuFile = new ToolStripMenuItem(TornevanHelper.getWords("0001"));
-            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0002"), null, mnuNew_Click);
-            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0003"), null, mnuOpen_Click);
-            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0004"), null, mnuSave_Click);
-            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0007"), null, (s, e) => Close());
+            var mnuFile = new ToolStripMenuItem(TornevanHelper.getWords("0003"));
+            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0115"), null, mnuNew_Click);
+            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0114"), null, mnuOpen_Click);
+            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0113"), null, mnuSave_Click);
+            mnuFile.DropDownItems.Add(TornevanHelper.getWords("0118"), null, (s, e) => Close());
             menu.Items.Add(mnuFile);
-            menu.Items.Add(TornevanHelper.getWords("0005"), null, mnuCalculate_Click);
-            menu.Items.Add(TornevanHelper.getWords("0006"), null, mnuReport_Click);
+            menu.Items.Add(TornevanHelper.getWords("0008"), null, mnuCalculate_Click);
+            menu.Items.Add(TornevanHelper.getWords("0009"), null, mnuReport_Click);
             menu.Items.Add("Screenshot", null, mnuScreenshot_Click);
 
             var status = new StatusStrip();

@@ -29,7 +29,6 @@ namespace ZALDETIX
         internal BaseGraphics graphics = new BaseGraphics();
         internal GLControl glControl;
         private Button btnScreenshot;
-        private Label pickingLabel;
 
         public MainWindow(string unpackDirectory, ProgramData programData, bool automaticStart)
         {
@@ -108,7 +107,7 @@ namespace ZALDETIX
             if (e.Button == MouseButtons.Left)
             {
                 // The labels are hit-tested with a bottom-left origin, so the mouse Y is flipped.
-                pickingLabel = graphics.scene.clickOnLabel(e.X, glControl.Height - e.Y, graphics.camera.cameraMatrix, graphics.projection, glControl.Width, glControl.Height);
+                Label pickingLabel = graphics.scene.clickOnLabel(e.X, glControl.Height - e.Y, graphics.camera.cameraMatrix, graphics.projection, glControl.Width, glControl.Height);
                 if (pickingLabel != null)
                 {
                     string value = AskValue(pickingLabel);

@@ -25,8 +25,6 @@ namespace REB.Graphics3D
         public bool mouseup = true;
 
         public string openGLversion;
-        public bool GLVersionOK = true;
-        public bool FBOSupport = true;
         public bool NPOTSupport = true;
 
         public BaseGraphics()
@@ -40,8 +38,6 @@ namespace REB.Graphics3D
             GLDiagnostics detector = new GLDiagnostics();
             detector.checkGL();
             openGLversion = detector.Version;
-            GLVersionOK = detector.isGLVersionOK;
-            FBOSupport = detector.isFBOSupported;
             NPOTSupport = detector.isNPOTSupported;
         }
 
@@ -52,8 +48,6 @@ namespace REB.Graphics3D
         {
             HelperGL.StartDiagnostic();
             openGLversion = HelperGL.GetGLversion();
-            GLVersionOK = HelperGL.isVersionOk();
-            FBOSupport = HelperGL.isFBOsupported();
             NPOTSupport = HelperGL.isNPOTsupported();
             scene.NPOT = NPOTSupport;
 

@@ -25,16 +25,12 @@ namespace REB.Pdf
         /// </summary>
         public List<string> warnings;
 
-        public Pdf()
-        {
-        }
-
         /// <summary>
         /// Takes the calculation that has just run, with the messages it left in OutputManager.
         /// </summary>
         public Pdf(REB.Calculate.Calculate calculate, bool isDebug)
         {
-            pdfInfo = new PdfInfo(isDebug);
+            pdfInfo = new PdfInfo();
             pdfWords = new PdfTranslations();
             projectData = calculate.projectData;
             evaluationData = calculate.evaluationData;

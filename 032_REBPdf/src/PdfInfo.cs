@@ -9,16 +9,11 @@ namespace REB.Pdf
     {
         public PdfInfo()
         {
-        }
-
-        public PdfInfo(bool isDebug)
-        {
             programVersion = "";
             datafileVersion = "";
             companyName = "";
             reportType = "";
             fileName = "";
-            debug = isDebug;
             // The folder of the images and of the PDF; it ends with a separator, so a file name
             // can be appended directly.
             resourcesPath = Helper.Helper.REBunpackDirectory + Path.DirectorySeparatorChar;
@@ -30,6 +25,5 @@ namespace REB.Pdf
         public string reportType;
         public string fileName;
         public string resourcesPath;
-        public bool debug;
     }
 }

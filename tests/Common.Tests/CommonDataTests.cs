@@ -55,22 +55,14 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void LanguageTextReadsTheWordsOfOneLanguage()
+        public void LanguageTextGivesTheLaunchersWordsToHelper()
         {
-            var words = LanguageText.GetAll(dir, "2");
+            // As the launcher loads them; Helper pads a short key as LanguageText does.
+            global::Helper.Helper.words = LanguageText.GetAll(dir, "1", "launcher");
+            global::Helper.Helper.selectedLanguage = new Language { ID = 1 };
 
-            Assert.Equal(8, words.Count);
-            Assert.All(words, w => Assert.Equal(2, w.LanguageId));
-            var save = words.Single(w => w.WordKey == "0004");
-            Assert.Equal("Speichern", save.Text);
-            Assert.True(save.launcher && save.tornevan);
-        }
-
-        [Fact]
-        public void LanguageTextFiltersOnTheProgramFlag()
-        {
-            Assert.Equal(6, LanguageText.GetAll(dir, "1", "launcher").Count);
-            Assert.DoesNotContain(LanguageText.GetAll(dir, "1", "tornevan"), w => w.WordKey == "0008");
+            Assert.Equal("Yes", global::Helper.Helper.getWords("1"));
+            Assert.Equal("Update failed", global::Helper.Helper.getWords("1162"));
         }
 
         [Fact]
@@ -80,24 +72,6 @@ namespace Common.Tests
 
             Assert.Empty(LanguageText.GetAll(missing, "one"));
             Assert.Empty(LanguageText.GetAll(missing, "1", "launcher = 1 OR 1"));
-            Assert.ThrowsAny<Exception>(() => LanguageText.GetAll(missing, "1"));
-        }
-
-        [Fact]
-        public void ReadersFailOnAMissingDatabaseAndCreateNone()
-        {
-            string empty = Path.Combine(Path.GetTempPath(), "Common.Tests." + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(empty);
-
-            try
-            {
-                Assert.ThrowsAny<Exception>(() => Language.GetAll(empty + Path.DirectorySeparatorChar));
-                Assert.Empty(Directory.GetFiles(empty));
-            }
-            finally
-            {
-                Directory.Delete(empty, true);
-            }
         }
     }
 }

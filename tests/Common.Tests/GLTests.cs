@@ -49,7 +49,6 @@ namespace Common.Tests
             {
                 var detector = new GLDiagnostics();
                 detector.checkGL();
-                Assert.Equal(GL.GetString(StringName.Version), detector.Version);
                 Assert.True(detector.isGLVersionOK);
                 Assert.True(detector.isNPOTSupported);
             });

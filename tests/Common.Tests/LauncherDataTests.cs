@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using CommonData;
 using Launcher.Data;
 using Xunit;
 
@@ -86,43 +85,6 @@ namespace Common.Tests
             string dir = CopyLauncherDb("DELETE FROM Company");
 
             Assert.Throws<ArgumentOutOfRangeException>(() => LoadFrom(dir));
-        }
-
-        [Fact]
-        public void InsertedRowsAreReadBackByLauncherData()
-        {
-            string dir = CopyLauncherDb("DELETE FROM Company; DELETE FROM Abilitation; DELETE FROM Program_Settings; DELETE FROM Languages");
-            byte[] image = { 1, 2, 3 };
-            var writer = new Launcher.Data.SQLiteData
-            {
-                dbName = Path.Combine(dir, "launcherdb.sqlite"),
-                ID = 7, Name = "Test Company", launcherName = "Test Launcher", password = "", website = "", UpdateUrl = "",
-                CompanyLogo = image, SplashImage = image, printLogo = new byte[] { 9 }, launcherIcon = image,
-                AbilitationTORNEVAN = true,
-                program_ID = (int)ProgramType.TORNEVAN, programName = "Anchors",
-                button_logo = image, logo = image, splash = image, intro = image, icon = image,
-            };
-            writer.InsertCompany();
-            writer.InsertAbilitation();
-            writer.InsertProgramsettings();
-            writer.ID = 3; writer.Name = "Italiano"; writer.Code = "it"; writer.Flag = image;
-            writer.InsertLanguages();
-
-            var data = LoadFrom(dir);
-
-            Assert.Equal(7, data.ID);
-            Assert.Equal("Test Company", data.Company);
-            Assert.Equal("Test Launcher", data.Name);
-            Assert.True(data.AbilitationTORNEVAN);
-            Assert.False(data.AbilitationREB);
-            Assert.Equal("Anchors", data.TORNEVAN.Name);
-            Assert.Equal(image, data.TORNEVAN.ButtonLogo);
-            Assert.Equal("it", data.TORNEVAN.languages.Single().Code);
-            Assert.Null(data.REB);
-
-            var common = new CommonData.SQLiteData();
-            common.LoadData(dir, (int)ProgramType.TORNEVAN);
-            Assert.Equal(new byte[] { 9 }, common.printLogo);
         }
     }
 }

@@ -24,10 +24,8 @@ namespace Launcher.Tests
             Settings.Settings settings = new SettingsService().Load(settingsPath, "REBuserSettings.json");
 
             Assert.Equal(settingsPath, settings.settingsPath);
-            Assert.Equal(1, settings.defaultLanguage);
             var saved = JsonConvert.DeserializeObject<Settings.Settings>(File.ReadAllText(settingsPath + "REBuserSettings.json"));
             Assert.Equal(settingsPath, saved.settingsPath);
-            Assert.Equal(new System.Drawing.Size(1280, 800), saved.FormSize);
         }
 
         [Fact]

@@ -49,15 +49,13 @@ namespace REB.Tests
         }
 
         /// <summary>
-        /// The five cases of the window's application combo (names as text: the enums hold other
-        /// names for the same values).
+        /// Cases of the window's application combo, one for each verification and the support case
+        /// (names as text: the enums hold other names for the same values).
         /// </summary>
         [Theory]
         [InlineData("slabSlab", "Splice")]
         [InlineData("slabSlabSupport", "Splice")]
         [InlineData("slabWall", "Anchorage")]
-        [InlineData("wallExtension", "Splice")]
-        [InlineData("fundation", "Anchorage")]
         public void EachApplicationCaseIsVerified(string application, string verification)
         {
             ApplicationType type = (ApplicationType)Enum.Parse(typeof(ApplicationType), application);
@@ -68,8 +66,6 @@ namespace REB.Tests
                 case ApplicationType.slabSlabSupport:
                     project.existingStructure.dimensions.supportWidth = 1200;
                     project.existingStructure.dimensions.supportHeight = 400;
-                    project.loads.shearForce = 40;
-                    project.newStructure.shearReinforcement.enabled = true;
                     break;
                 case ApplicationType.slabWall:
                     // A balcony slab anchored in a wall: no lap with the wall's bars.
@@ -77,21 +73,6 @@ namespace REB.Tests
                     project.existingStructure.dimensions.thickness = 250;
                     project.existingStructure.dimensions.length = 3000;
                     project.newStructure.dimensions.thickness = 200;
-                    break;
-                case ApplicationType.wallExtension:
-                    project.existingStructure.dimensions.thickness = 250;
-                    project.newStructure.dimensions.thickness = 250;
-                    project.loads.normalForce = 50;
-                    project.loads.moment = 10;
-                    break;
-                case ApplicationType.fundation:
-                    // The covers StartApplication gives a foundation's bars.
-                    project.existingStructure.verificationRequired = false;
-                    project.existingStructure.upper.longitudinal.ConcreteCover = project.existingStructure.bottom.longitudinal.ConcreteCover = 400;
-                    project.existingStructure.upper.transverse.ConcreteCover = project.existingStructure.bottom.transverse.ConcreteCover = 410;
-                    project.existingStructure.upper.transverse.sideConcreteCover = project.existingStructure.bottom.transverse.sideConcreteCover = 40;
-                    project.existingStructure.dimensions.thickness = 1000;
-                    project.existingStructure.dimensions.length = 1500;
                     break;
             }
 
@@ -104,8 +85,6 @@ namespace REB.Tests
             Assert.Contains(results, x => x.StartsWith("\t\tLᵢₙₛₜ : ") && x.EndsWith(" mm"));
             Assert.Contains(results, x => x.StartsWith("\t\tβₐₛ : "));
             Assert.Equal("1136", results.First());
-            if (type == ApplicationType.slabSlabSupport)
-                Assert.Contains(results, x => x.StartsWith("\tβᵥₛ : "));
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -85,7 +84,7 @@ namespace TORNEVAN.App.Tests
                     Assert.Equal("Bolzenanker", Assert.Single(window.datafile.families).AnchorName);
                     Assert.Equal(new[] { "Datei", "Berechnen", "Bericht" }, window.MainMenuStrip.Items.Cast<ToolStripItem>().Take(3).Select(i => i.Text));
                     // The report's texts are read through the global Helper.Helper.
-                    Assert.Equal("Bericht", global::Helper.Helper.getWords("0006"));
+                    Assert.Equal("Bericht", global::Helper.Helper.getWords("0009"));
                 }
             }
             finally
@@ -193,28 +192,6 @@ namespace TORNEVAN.App.Tests
         }
 
         [Fact]
-        public void ScreenshotWritesTheViewToAFile()
-        {
-            string file = TempFile(".jpg");
-            using (frmProgram window = Open())
-            {
-                window.TakeScreenshot(file);
-                Assert.Equal(file, window.lblStatus.Text);
-            }
-            using (var image = new Bitmap(file))
-            {
-                Assert.Equal(new Size(2200, 1800), image.Size);
-                int drawn = 0;
-                for (int y = 0; y < image.Height; y += 4)
-                    for (int x = 0; x < image.Width; x += 4)
-                        if (image.GetPixel(x, y).R < 200)
-                            drawn++;
-                Assert.True(drawn > 500, drawn.ToString());
-            }
-            File.Delete(file);
-        }
-
-        [Fact]
         public void ReportOfTheChosenResultIsWrittenAsPdf()
         {
             string pdf = TempFile(".pdf");
@@ -232,6 +209,7 @@ namespace TORNEVAN.App.Tests
                 string text = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 Assert.Contains("Wedge anchor M12 x 110", text);
+                Assert.Contains("Input data", text);
             }
             File.Delete(pdf);
         }

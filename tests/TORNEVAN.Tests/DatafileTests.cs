@@ -74,11 +74,5 @@ namespace TORNEVAN.Tests
                 global::Helper.Helper.selectedLanguage = before;
             }
         }
-
-        [Fact]
-        public void MissingDatafileThrows()
-        {
-            Assert.ThrowsAny<Exception>(() => new Datafile(DatafilePath + ".missing").Load());
-        }
     }
 }

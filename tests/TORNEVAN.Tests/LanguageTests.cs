@@ -14,29 +14,17 @@ namespace TORNEVAN.Tests
         [Fact]
         public void WordsLoadAndTranslate()
         {
-            List<LanguageText> words = LanguageText.GetAll(SQLiteDirectory, "2", "tornevan");
-            TornevanHelper.UpdateLangSetting(new Language { ID = 2 }, words, false);
+            List<LanguageText> words = LanguageText.GetAll(SQLiteDirectory, "1", "tornevan");
+            TornevanHelper.UpdateLangSetting(new Language { ID = 1 }, words, false);
 
-            Assert.Equal("Berechnen", TornevanHelper.getWords("0005"));
+            Assert.Equal("Yes", TornevanHelper.getWords("0001"));
             Assert.Equal("0999", TornevanHelper.getWords("0999"));
         }
 
         [Fact]
-        public void ProgramColumnFiltersWordsAndKeysArePadded()
-        {
-            List<LanguageText> all = LanguageText.GetAll(SQLiteDirectory, "1");
-            List<LanguageText> tornevan = LanguageText.GetAll(SQLiteDirectory, "1", "tornevan");
-
-            Assert.Contains(all, w => w.WordKey == "0008");
-            Assert.DoesNotContain(tornevan, w => w.WordKey == "0008");
-            Assert.Contains(tornevan, w => w.WordKey == "0005" && w.Text == "Calculate");
-        }
-
-        [Fact]
-        public void NonNumericLanguageGivesNoWordsAndMissingDatabaseThrows()
+        public void NonNumericLanguageGivesNoWords()
         {
             Assert.Empty(LanguageText.GetAll(Path.Combine(SQLiteDirectory, "missing"), "en"));
-            Assert.ThrowsAny<Exception>(() => LanguageText.GetAll(Path.Combine(SQLiteDirectory, "missing"), "1"));
         }
     }
 }

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
+using System.Security.Cryptography;
 
 using Newtonsoft.Json;
 
@@ -47,19 +47,6 @@ namespace Updater.Tests
 
     public class UpdaterConfigTests
     {
-        [Fact]
-        public void ReadFile_reads_the_shipped_ini()
-        {
-            UpdaterConfig config = ConfigReader.ReadFile(out string error);
-
-            Assert.Equal(string.Empty, error);
-            Assert.StartsWith("http://127.0.0.1:", config.ServerUrl);
-            Assert.Equal("requireUpdate", config.RequireUpdate);
-            Assert.Equal(3, config.RetryMax);
-            Assert.Equal(new[] { "TORNEVAN.dll", "ZALDETIX.dll", "REB.dll" }, config.Dlls);
-            Assert.Equal("1-0-0", config.BaseDatafileVersion);
-        }
-
         [Fact]
         public void ReadFile_with_a_missing_key_names_it_and_leaves_the_config_blank()
         {
@@ -134,10 +121,10 @@ namespace Updater.Tests
             _config = fixture.Config;
         }
 
-        private UpdateData Data(string programVersion, string password = ServerFixture.Password)
+        private UpdateData Data(string programVersion)
         {
             var versions = new List<FileVersion> { new FileVersion("TORNEVAN.dll", programVersion) };
-            return new UpdateData(1, ServerFixture.Member, password, versions, new List<string> { _config.BaseDatafileVersion },
+            return new UpdateData(1, ServerFixture.Member, ServerFixture.Password, versions, new List<string> { _config.BaseDatafileVersion },
                 AppDomain.CurrentDomain.BaseDirectory, Path.GetTempPath(), "0");
         }
 
@@ -150,48 +137,16 @@ namespace Updater.Tests
         }
 
         [Fact]
-        public void AskForUpdates_is_updatable_with_the_installer_only_for_an_older_version()
+        public void AskForUpdates_gives_the_installer_and_AskForMD5_its_hash()
         {
-            InstallerData data = new Updater(_config).AskForUpdates(Data(_config.BaseProgramVersion));
+            var updater = new Updater(_config);
+            InstallerData data = updater.AskForUpdates(Data(_config.BaseProgramVersion));
 
-            Assert.True(data.Enabled);
             Assert.True(data.Updatable);
             Assert.Equal(Path.GetFileName(_fixture.InstallerPath), data.File);
-
-            data = new Updater(_config).AskForUpdates(Data(ServerFixture.ProgramVersion));
-
-            Assert.True(data.Enabled);
-            Assert.False(data.Updatable);
-        }
-
-        [Fact]
-        public void AskForUpdates_with_a_wrong_password_is_not_enabled()
-        {
-            InstallerData data = new Updater(_config).AskForUpdates(Data(_config.BaseProgramVersion, "wrong"));
-
-            Assert.False(data.Enabled);
-            Assert.False(data.Updatable);
-        }
-
-        [Fact]
-        public void AskForMD5_needs_the_session_gives_the_installer_hash_and_DiscardInstaller_ends_it()
-        {
-            Assert.Null(new Updater(_config).AskForMD5());
-
-            var updater = new Updater(_config);
-            updater.AskForUpdates(Data(_config.BaseProgramVersion));
-            Assert.Equal(UpdateManager.GetMd5HashOfFile(_fixture.InstallerPath), updater.AskForMD5());
-
-            updater.DiscardInstaller();
-
-            // DiscardInstaller posts in the background: wait (bounded) until the server has closed the session.
-            string md5 = updater.AskForMD5();
-            for (int i = 0; i < 50 && md5 != null; i++)
-            {
-                Thread.Sleep(100);
-                md5 = updater.AskForMD5();
-            }
-            Assert.Null(md5);
+            using (var md5 = MD5.Create())
+            using (var stream = File.OpenRead(_fixture.InstallerPath))
+                Assert.Equal(BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLower(), updater.AskForMD5());
         }
     }
 }

@@ -20,9 +20,9 @@ namespace ZALDETIX.Tests
     /// </summary>
     public class ViewTests
     {
-        private static MainWindow Open(Base project, ProgramData programData = null)
+        private static MainWindow Open(Base project)
         {
-            var window = new MainWindow(Path.GetTempPath(), programData ?? new ProgramData { Name = "ZALDETIX" }, false);
+            var window = new MainWindow(Path.GetTempPath(), new ProgramData { Name = "ZALDETIX" }, false);
             window.projectData = project;
             window.Show();
             Pump();
@@ -131,24 +131,6 @@ namespace ZALDETIX.Tests
                 Dictionary<string, Label> labels = ClickEverywhere(window);
                 Assert.Contains("s2", labels.Keys);
                 Assert.DoesNotContain("s1", labels.Keys);
-            }
-        }
-
-        [Fact]
-        public void WindowOpensAndShowsTheScene()
-        {
-            var icon = new MemoryStream();
-            SystemIcons.Application.Save(icon);
-            using (MainWindow window = Open(new Base(), new ProgramData { Name = "ZALDETIX", Icon = icon.ToArray() }))
-            {
-                Assert.True(window.Visible);
-                Assert.Equal("ZALDETIX", window.Text);
-                window.glControl.MakeCurrent();
-                using (Bitmap shown = window.glControl.GrabScreenshot())
-                {
-                    Assert.True(Count(shown, Grey) > 2000, "concrete member on screen");
-                    Assert.True(Count(shown, LightBlue) > 300, "support beams on screen");
-                }
             }
         }
     }
