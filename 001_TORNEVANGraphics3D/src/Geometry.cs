@@ -1731,7 +1731,7 @@ namespace TORNEVAN.Graphics3D
                 }
                 if (direction == "y-")
                 {
-                    current1.X = -current1.X;
+                    current1.X = 2 * center.X - current1.X;
                 }
                 DrawPyramid(current1, (float)a * 2.5f, (float)a * 7, 50, "z-", 100, r1, g1, b1);
             }
@@ -1800,7 +1800,7 @@ namespace TORNEVAN.Graphics3D
                 }
                 if (direction == "z-")
                 {
-                    current2.X = -current2.X;
+                    current2.X = 2 * center.X - current2.X;
                 }
                 DrawPyramid(current2, (float)a * 2.5f, (float)a * 7, 50, "y-", 100, r1, g1, b1);
             }
@@ -1868,7 +1868,7 @@ namespace TORNEVAN.Graphics3D
                 }
                 if (direction == "x-")
                 {
-                    current3.Z = -current3.Z;
+                    current3.Z = 2 * center.Z - current3.Z;
                 }
                 DrawPyramid(current3, (float)a * 2.5f, (float)a * 7, 50, "y-", 100, r1, g1, b1);
             }
