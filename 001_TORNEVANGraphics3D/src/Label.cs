@@ -22,6 +22,8 @@ namespace TORNEVAN.Graphics3D
         protected internal int id { get; set; }
         protected internal int type { get; set; }
         private float l_height = 0.014f;
+        private readonly float baseHeight = 0.014f;
+        private readonly float baseDim = 0.007f;
         private float l_dim = 0.007f; 
         private int powerWidth = 1;
         private int powerHeight = 1;
@@ -143,8 +145,9 @@ namespace TORNEVAN.Graphics3D
                 this.labelColor = System.Drawing.Color.Black;
             }
 
-            // Each call builds a fresh bitmap and a fresh GL texture; the previous texture id is
-            // overwritten and is not deleted here.
+            // Each call builds a fresh bitmap and a fresh GL texture; the previous bitmap is
+            // released here, the previous texture by the scene after each frame.
+            if (tmp != null) tmp.Dispose();
             tmp = CreateBitmapImage(label);
             this.Texture = (uint)LTexture(tmp);
         }
@@ -172,10 +175,9 @@ namespace TORNEVAN.Graphics3D
             // Only angle is converted from degrees; theta and phi are used as radians as given.
             this.angle = DegreeToRadian((float)angle);
 
-            // Uses the angle argument, still in degrees, for the sine and cosine, while DrawLabel
-            // uses the converted field.
-            Zpos = startZ + distance * Math.Cos(angle) + l_dim * figures * Math.Sin(theta) - l_height * Math.Sin(phi) * Math.Cos(theta);
-            Xpos = startX + distance * Math.Sin(angle) - l_dim * figures * Math.Cos(theta) - l_height * Math.Sin(phi) * Math.Sin(theta);
+            // Uses the converted angle field for the sine and cosine, as DrawLabel does.
+            Zpos = startZ + distance * Math.Cos(this.angle) + l_dim * figures * Math.Sin(theta) - l_height * Math.Sin(phi) * Math.Cos(theta);
+            Xpos = startX + distance * Math.Sin(this.angle) - l_dim * figures * Math.Cos(theta) - l_height * Math.Sin(phi) * Math.Sin(theta);
             Ypos = startY + l_height * Math.Cos(phi);
             povX = (float)(zoom * Math.Sin(theta) * Math.Cos(phi));
             povZ = (float)(zoom * Math.Cos(theta) * Math.Cos(phi));
@@ -203,11 +205,11 @@ namespace TORNEVAN.Graphics3D
             // factor; a point on the plane through the origin gets 1.
             myProspective = 1.0 - (Xpos * povX + Zpos * povZ + Ypos * povY) / Scene.Zfit;
 
-            // l_dim and l_height are scaled in place, so the scaling builds up across repeated
-            // draws until the caps are reached.
-            l_dim = l_dim * (float)(Scene.Zfit)*(float)myProspective;
-            l_height = l_height * (float)(Scene.Zfit) * (float)myProspective;
-            // Caps keep labels from growing without limit once the repeated scaling has run away.
+            // l_dim and l_height are scaled from their base sizes on each draw, so the scaling
+            // does not build up across repeated draws.
+            l_dim = baseDim * (float)(Scene.Zfit)*(float)myProspective;
+            l_height = baseHeight * (float)(Scene.Zfit) * (float)myProspective;
+            // Caps keep labels from growing too large.
             if (l_dim > 5.0f)
                 l_dim = 5.0f;
             if (l_height > 15.0f)
@@ -243,6 +245,8 @@ namespace TORNEVAN.Graphics3D
 
             intWidth = (int)g.MeasureString(sImageText, b_font).Width;
             intHeight = (int)g.MeasureString(sImageText, b_font).Height;
+            g.Dispose();
+            Bitmap m_map = b_map;
 
             // Without NPOT support the bitmap is padded to powers of two, e.g. a 100 px width
             // gives 128 and widthRatio 0.78125.
@@ -264,14 +268,18 @@ namespace TORNEVAN.Graphics3D
                 heightRatio = 1;
                 b_map = new System.Drawing.Bitmap(b_map, new System.Drawing.Size(intWidth, intHeight));
             }
+            m_map.Dispose();
 
             g = System.Drawing.Graphics.FromImage(b_map);
             // A transparent background so only the glyphs show over the scene.
             g.Clear(Color.FromArgb(0, 255, 255, 255));
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-            g.DrawString(sImageText, b_font, new System.Drawing.SolidBrush(labelColor), 0, 0);
+            using (System.Drawing.SolidBrush b_brush = new System.Drawing.SolidBrush(labelColor))
+                g.DrawString(sImageText, b_font, b_brush, 0, 0);
             g.Flush();
+            g.Dispose();
+            b_font.Dispose();
 
             return (b_map);
         }
@@ -304,11 +312,10 @@ namespace TORNEVAN.Graphics3D
         {
             // Row-vector transforms as in OpenTK: view first, then projection.
             pos = Vector3.Transform(pos, viewMatrix);
-            pos = Vector3.Transform(pos, projectionMatrix);
-            // Divides by Z rather than W; a point with Z equal to zero gives infinite or NaN
-            // coordinates.
-            pos.X /= pos.Z;
-            pos.Y /= pos.Z;
+            Vector4 clip = Vector4.Transform(new Vector4(pos, 1.0f), projectionMatrix);
+            // Divides by the clip W to give normalised device coordinates.
+            pos.X = clip.X / clip.W;
+            pos.Y = clip.Y / clip.W;
             // Maps -1..1 to 0..screen size; for example X 0 on a 800 px screen gives 400. Y grows
             // upward from the bottom edge.
             pos.X = (pos.X + 1) * screenWidth / 2.0f;
