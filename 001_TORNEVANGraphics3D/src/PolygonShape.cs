@@ -112,11 +112,11 @@ namespace TORNEVAN.Graphics3D
                 point.Y -= 0.01f;
 
             // Sums the signed angle each edge subtends from the point; the closing edge from the
-            // last corner back to the first is not included in this loop.
-            for (int i = 0; i < corners.Count - 1; i++)
+            // last corner back to the first is included in this loop.
+            for (int i = 0; i < corners.Count; i++)
             {
                 PointF p1 = new PointF(corners[i].X - point.X, corners[i].Y - point.Y);
-                PointF p2 = new PointF(corners[i + 1].X - point.X, corners[i + 1].Y - point.Y);
+                PointF p2 = new PointF(corners[(i + 1) % corners.Count].X - point.X, corners[(i + 1) % corners.Count].Y - point.Y);
                 double p1A = Math.Atan2(p1.Y, p1.X);
                 double p2A = Math.Atan2(p2.Y, p2.X);
                 double diff = p2A - p1A;
