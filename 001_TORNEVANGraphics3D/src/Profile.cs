@@ -194,6 +194,8 @@ namespace TORNEVAN.Graphics3D
                     points_top.Add(top); points_bottom.Add(bottom);
                     generalGeom.DrawParallel(points_top, points_bottom, alpha, r, g, b, true, true, true, true, Texture, Texture2);
                             
+                    height += thickness;
+                    width += thickness;
                     break;
                 case 2:
 
@@ -261,6 +263,7 @@ namespace TORNEVAN.Graphics3D
                     top.Z = bottom.Z = Scene.fixed_origin.Z + profileCenter.X - ((height / 2f + secondThickness / 2f) * (float)Math.Cos(angle)) - ((width / 2f) * (float)Math.Sin(angle));
                     points_top.Add(top); points_bottom.Add(bottom);
                     generalGeom.DrawParallel(points_top, points_bottom, alpha, r, g, b, true, true, true, true, Texture, Texture2);
+                    height += secondThickness;
                     break;
                 case 4:
                     points_top = new List<Vector3>();
@@ -362,6 +365,7 @@ namespace TORNEVAN.Graphics3D
                     top.Z = bottom.Z = Scene.fixed_origin.Z + profileCenter.X + mirrorDir * (-(height / 2f + thickness / 2f) * (float)Math.Cos(angle) - (thickness / 2f + profileEccentricity.X) * (float)Math.Sin(angle));
                     points_top.Add(top); points_bottom.Add(bottom);
                     generalGeom.DrawParallel(points_top, points_bottom, alpha, r, g, b, true, true, true, true, Texture, Texture2);
+                    height += thickness;
                     break;
                case 6:
                     points_top = new List<Vector3>();
@@ -518,6 +522,7 @@ namespace TORNEVAN.Graphics3D
                         points_top.Add(top); points_bottom.Add(bottom);
                         generalGeom.DrawParallel(points_top, points_bottom, alpha, r, g, b, true, true, true, true, Texture, Texture2);
                     }
+                    height += thickness;
                     break;
             }
         }
