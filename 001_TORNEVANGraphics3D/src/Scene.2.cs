@@ -208,9 +208,9 @@ namespace TORNEVAN.Graphics3D
             lblVsd1 = new Label(Math.Abs(data.Combinations[ac].loads.Vsd1), "vsd1",data.Combinations[ac].loads.Vsd1);
             lblVsd2 = new Label(Math.Abs(data.Combinations[ac].loads.Vsd2), "vsd2",data.Combinations[ac].loads.Vsd2);
             lblNsd = new Label(Math.Abs(data.Combinations[ac].loads.Nsd), "nsd",data.Combinations[ac].loads.Nsd, "nsdsus", data.Combinations[ac].sustainedLoads.Nsd);
-            // ancora.code is tested before line 219 assigns it from data.Anchorgroup, so on each
-            // update the moment labels follow the anchor group code of the previous update.
-            if(ancora.code!="W"){
+            // The moment labels follow the anchor group code of this update, read from
+            // data.Anchorgroup before ancora.code is assigned below.
+            if(data.Anchorgroup!="W"){
                 lblM1=new Label(Math.Abs(data.Combinations[ac].loads.Msd1), "msd1",data.Combinations[ac].loads.Msd1,"msd1sus",data.Combinations[ac].sustainedLoads.Msd1);
                 lblM2 = new Label(Math.Abs(data.Combinations[ac].loads.Msd2), "msd2",data.Combinations[ac].loads.Msd2, "msd2sus", data.Combinations[ac].sustainedLoads.Msd2);
                 lblMN=new Label(Math.Abs(data.Combinations[ac].loads.Mtsd), "mtsd",data.Combinations[ac].loads.Mtsd);
@@ -220,17 +220,17 @@ namespace TORNEVAN.Graphics3D
             
             lblRectPlateX = new Label(data.Anchorplate.bfix2, "bfix2"); lblRectPlateZ = new Label(data.Anchorplate.bfix1, "bfix1");
             lblTriPlate = new Label(data.Anchorplate.le, "le");
-            // piastra.shape is likewise still the previous update's value here; shape 99 takes the
-            // radius from the converted layout radius, scaled back to cm (e.g. plateRadius 0.25 *
-            // 100 = 25).
-            if (piastra.shape != 99)
+            // piastra.shape is still the previous update's value here, so the current code is read;
+            // code Z (shape 99) takes the radius from the converted layout radius, scaled back to
+            // cm (e.g. plateRadius 0.25 * 100 = 25).
+            if (data.Anchorgroup != "Z")
                 lblHexCircPlate = new Label(data.Anchorplate.basePlateR, "plateR");
             else
                 lblHexCircPlate = new Label((decimal)(plateRadius * inputedScaledBy), "plateR");   
-            // Same ordering as above: the plate depth label is created or skipped according to the
-            // code from the previous update, and DrawScene then uses lblPlateDepth whenever the
+            // As above: the plate depth label is created or skipped according to the
+            // code of this update, and DrawScene then uses lblPlateDepth whenever the
             // current code is not "W".
-            if(ancora.code!="W")
+            if(data.Anchorgroup!="W")
                 lblPlateDepth = new Label(data.Anchorplate.tfix, "tfix");
             
 
@@ -627,9 +627,7 @@ namespace TORNEVAN.Graphics3D
                 if (piastra.shape == 1 || piastra.shape == 0) cemento.distBorderC2n = piastra.width / 2 + stdBorderDistance + plateDiameter2D * 0.1f;
                 if (piastra.shape == 3) { cemento.distBorderC2n = piastra.side_lenght / 2 + stdBorderDistance + piastra.side_lenght * 0.1f; }
                 if (piastra.shape == 2 || piastra.shape == 4) { cemento.distBorderC2n = piastra.radius + stdBorderDistance + piastra.radius * 0.1f; }
-                // The C2n side uses the Max of X like C2p, so both sides get the same default
-                // margin.
-                if (piastra.shape == 99) { cemento.distBorderC2n = Math.Abs(plateCorners3D.Max(t => t.X)) + stdBorderDistance + 0.3f; }
+                if (piastra.shape == 99) { cemento.distBorderC2n = Math.Abs(plateCorners3D.Min(t => t.X)) + stdBorderDistance + 0.3f; }
             }
             else
             {
@@ -875,7 +873,7 @@ namespace TORNEVAN.Graphics3D
             }
             else if (piastra.shape == 3)
             {
-                lblTriPlate.SetLabelParameters((piastra.CO + piastra.OH) / 4, labelDistance, (piastra.side_lenght / 4) + 0.4f, 0.0f, 30, camera.GetRadius(), camera.GetTheta(), camera.GetPhi());
+                lblTriPlate.SetLabelParameters((piastra.CO + piastra.OH) / 4, labelDistance, (piastra.side_lenght / 4) + 0.4f, 0.0f, camera.GetRadius(), 30, camera.GetTheta(), camera.GetPhi());
                 orderedLabels.Add(lblTriPlate); pickingLabels.Add(lblTriPlate);
             }
             else if (piastra.shape == 4)
@@ -1027,8 +1025,8 @@ namespace TORNEVAN.Graphics3D
                         lblS2.SetLabelParameters(ancora.anchorCenters[i - 1].X + ancora.deltaX1 / 2, 0f, ancora.anchorCenters[i - 1].Z - ancora.anchorQuoteX - ancora.quoteDistance, -labelDistance, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
                         lblS2_2.SetLabelParameters(ancora.anchorCenters[2].X + ancora.deltaX1 / 2, 0f, ancora.anchorCenters[2].Z - ancora.anchorQuoteZ - ancora.quoteDistance, -labelDistance, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
                         orderedLabels.Add(lblS2); orderedLabels.Add(lblS2_2); pickingLabels.Add(lblS2); pickingLabels.Add(lblS2_2);
-                        lblC2p.SetLabelParameters(ancora.anchorCenters[0].X + ancora.C2p_distance / 2, 0f, ancora.anchorCenters[0].X - ancora.anchorQuoteZ - ancora.quoteDistance, -labelDistance, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
-                        lblC2n.SetLabelParameters(ancora.anchorCenters[4].X - ancora.C2n_distance / 2, 0f, ancora.anchorCenters[4].X - ancora.anchorQuoteZ - ancora.quoteDistance, -labelDistance, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
+                        lblC2p.SetLabelParameters(ancora.anchorCenters[0].X + ancora.C2p_distance / 2, 0f, ancora.anchorCenters[0].Z - ancora.anchorQuoteZ - ancora.quoteDistance, -labelDistance, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
+                        lblC2n.SetLabelParameters(ancora.anchorCenters[4].X - ancora.C2n_distance / 2, 0f, ancora.anchorCenters[4].Z - ancora.anchorQuoteZ - ancora.quoteDistance, -labelDistance, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
                     }
 
                 }
