@@ -731,7 +731,7 @@ namespace TORNEVAN.Graphics3D
                 if (piastra.shape == 1) { cemento.distBorderC2n = piastra.width / 2 + stdBorderDistance + maxRectPlateDim * 0.1f; }
                 if (piastra.shape == 3) { cemento.distBorderC2n = piastra.side_lenght / 2 + stdBorderDistance + piastra.side_lenght * 0.1f; }
                 if (piastra.shape == 2 || piastra.shape == 4) { cemento.distBorderC2n = piastra.radius + stdBorderDistance + piastra.radius * 0.1f; }
-                if (piastra.shape == 99){ cemento.distBorderC2n = Math.Abs(plateCorners3D.Max(t=>t.X)) + stdBorderDistance + 0.3f;}
+                if (piastra.shape == 99){ cemento.distBorderC2n = Math.Abs(plateCorners3D.Min(t=>t.X)) + stdBorderDistance + 0.3f;}
             }
             else
             {
@@ -951,7 +951,7 @@ namespace TORNEVAN.Graphics3D
             }
             else if (piastra.shape == 3)
             {
-                lblTriPlate.SetLabelParameters((piastra.CO + piastra.OH) / 4, labelDistance, piastra.side_lenght / 4 + 0.4f, 0.0f, 30, camera.GetRadius(), camera.GetTheta(), camera.GetPhi());
+                lblTriPlate.SetLabelParameters((piastra.CO + piastra.OH) / 4, labelDistance, piastra.side_lenght / 4 + 0.4f, 0.0f, camera.GetRadius(), 30, camera.GetTheta(), camera.GetPhi());
                 orderedLabels.Add(lblTriPlate);
                 pickingLabels.Add(lblTriPlate);
             }
