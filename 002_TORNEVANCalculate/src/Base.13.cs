@@ -184,7 +184,7 @@ namespace TORNEVAN.Calculate {
 				alphag = 1d;
 				sd1 = anchorLayoutR / 2d;
 				en1 = Math.Abs(0.16666666666666666d * anchorLayoutR * (nsd1 + nsd5) - anchorLayoutR / 3d * nsd3) / nsdg135;
-				sd2 = ap;
+				sd2 = 2d * ap;
 				en2 = ap * Math.Abs(nsd1 - nsd5) / nsdg135;
 				cd1p = c1p + anchorLayoutR + anchorLayoutR / 2d;
 				cd1n = c1n;
@@ -247,7 +247,7 @@ namespace TORNEVAN.Calculate {
 				sd1 = anchorLayoutR + anchorLayoutR / 2d;
 				en1 = Math.Abs(0.875d * anchorLayoutR * nsd1 - anchorLayoutR / 8 * nsd2 - anchorLayoutR / 8 * nsd6 - 0.625d * anchorLayoutR * nsd4) / nsdg1246;
 				sd2 = 2d * ap;
-				en2 = Math.Abs(0.75d * ap * nsd1 + 0.75d * ap * nsd2 - ap / 4 * nsd4 - 1.25d * nsd6) / nsdg1246;
+				en2 = Math.Abs(0.75d * ap * nsd1 + 0.75d * ap * nsd2 - ap / 4 * nsd4 - 1.25d * ap * nsd6) / nsdg1246;
 				// nsd4 might not be in edge
 				cd1p = c1p;
 				cd1n = c1n + anchorLayoutR / 2d;
@@ -263,7 +263,7 @@ namespace TORNEVAN.Calculate {
 				sd1 = anchorLayoutR + anchorLayoutR / 2d;
 				en1 = Math.Abs(0.875d * anchorLayoutR * nsd5 - anchorLayoutR / 8 * nsd6 - anchorLayoutR / 8 * nsd2 - 0.625d * anchorLayoutR * nsd4) / nsdg2456;
 				sd2 = 2d * ap;
-				en2 = Math.Abs(0.75d * ap * nsd5 + 0.75d * ap * nsd6 - ap / 4 * nsd4 - 1.25d * nsd2) / nsdg2456;
+				en2 = Math.Abs(0.75d * ap * nsd5 + 0.75d * ap * nsd6 - ap / 4 * nsd4 - 1.25d * ap * nsd2) / nsdg2456;
 				// nsd4 might not be in edge
 				cd1p = c1p;
 				cd1n = c1n + anchorLayoutR / 2d;
@@ -279,7 +279,7 @@ namespace TORNEVAN.Calculate {
 				sd1 = anchorLayoutR + anchorLayoutR / 2d;
 				en1 = Math.Abs(0.875d * anchorLayoutR * nsd6 - anchorLayoutR / 8 * nsd5 - anchorLayoutR / 8 * nsd1 - 0.625d * anchorLayoutR * nsd3) / nsdg1356;
 				sd2 = 2d * ap;
-				en2 = Math.Abs(0.75d * ap * nsd5 + 0.75d * ap * nsd6 - ap / 4 * nsd3 - 1.25d * nsd1) / nsdg1356;
+				en2 = Math.Abs(0.75d * ap * nsd5 + 0.75d * ap * nsd6 - ap / 4 * nsd3 - 1.25d * ap * nsd1) / nsdg1356;
 				cd1p = c1p + anchorLayoutR / 2d;
 				cd1n = c1n;
 				cd2p = c2p;
@@ -294,7 +294,7 @@ namespace TORNEVAN.Calculate {
 				sd1 = anchorLayoutR + anchorLayoutR / 2d;
 				en1 = Math.Abs(0.875d * anchorLayoutR * nsd2 - anchorLayoutR / 8 * nsd1 - anchorLayoutR / 8 * nsd5 - 0.625d * anchorLayoutR * nsd3) / nsdg1235;
 				sd2 = 2d * ap;
-				en2 = Math.Abs(0.75d * ap * nsd1 + 0.75d * ap * nsd2 - ap / 4 * nsd3 - 1.25d * nsd5) / nsdg1235;
+				en2 = Math.Abs(0.75d * ap * nsd1 + 0.75d * ap * nsd2 - ap / 4 * nsd3 - 1.25d * ap * nsd5) / nsdg1235;
 				cd1p = c1p + anchorLayoutR / 2d;
 				cd1n = c1n;
 				cd2p = c2p;
@@ -309,7 +309,7 @@ namespace TORNEVAN.Calculate {
 				// because the group reaches the plate edges.
 				alphag = 0.8333333333333334d;
 				sd1 = 2d * anchorLayoutR;
-				en1 = Math.Abs(1.1d * anchorLayoutR * nsd3 + (6d / 11d) * anchorLayoutR * nsd5 - 0.4 * anchorLayoutR * nsd2 - 0.4 * anchorLayoutR * nsd5 - 0.9d * anchorLayoutR * nsd4) / nsdg23456;
+				en1 = Math.Abs(1.1d * anchorLayoutR * nsd3 + (6d / 10d) * anchorLayoutR * nsd5 - 0.4 * anchorLayoutR * nsd2 - 0.4 * anchorLayoutR * nsd6 - 0.9d * anchorLayoutR * nsd4) / nsdg23456;
 				sd2 = 2 * ap;
 				en2 = Math.Abs(0.8d * ap * nsd5 + 0.8d * ap * nsd6 - 0.2d * ap * nsd3 - 0.2d * ap * nsd4 - 1.2d * ap * nsd2) / nsdg23456;
 				// nsd4 might not be in edge
@@ -357,9 +357,9 @@ namespace TORNEVAN.Calculate {
 			if (nsdg12345 > 0d) {
 				alphag = 0.8333333333333334d;
 				sd1 = 2d * anchorLayoutR;
-				en1 = Math.Abs(1.1d * anchorLayoutR * nsd4 + (6d / 10d) * anchorLayoutR * nsd2 - 0.4 * anchorLayoutR * nsd1 - 0.4 * anchorLayoutR * nsd5 - 0d * anchorLayoutR * nsd3) / nsdg12345;
+				en1 = Math.Abs(1.1d * anchorLayoutR * nsd4 + (6d / 10d) * anchorLayoutR * nsd2 - 0.4 * anchorLayoutR * nsd1 - 0.4 * anchorLayoutR * nsd5 - 0.9d * anchorLayoutR * nsd3) / nsdg12345;
 				sd2 = 2 * ap;
-				en2 = Math.Abs(0.8d * ap * nsd1 + 0.8d * ap * nsd2 - 0d * ap * nsd3 - 0.2d * ap * nsd4 - 1.2d * ap * nsd5) / nsdg12345;
+				en2 = Math.Abs(0.8d * ap * nsd1 + 0.8d * ap * nsd2 - 0.2d * ap * nsd3 - 0.2d * ap * nsd4 - 1.2d * ap * nsd5) / nsdg12345;
 				// nsd4 might not be in edge
 				cd1p = c1p;
 				cd1n = c1n;
@@ -392,10 +392,10 @@ namespace TORNEVAN.Calculate {
 				en1 = Math.Abs(0.7d * anchorLayoutR * nsd2 + 0.7d * anchorLayoutR * nsd6 - 0.3d * anchorLayoutR * nsd1 - 0.3d * anchorLayoutR * nsd5 - 0.8d * anchorLayoutR * nsd3) / nsdg12356;
 				sd2 = 2d * ap;
 				en2 = Math.Abs(ap * nsd1 + ap * nsd2 - ap * nsd5 - ap * nsd6) / nsdg12356;
-				cd1p = c1p;
+				cd1p = c1p + anchorLayoutR / 2d;
 				cd1n = c1n;
 				cd2p = c2p;
-				cd2n = c2n + anchorLayoutR / 2d;
+				cd2n = c2n;
 				// load distribution for big group 1-2-3-5-6
 				GroupConcreteConeFailureLoop(ref htccfg12356, ref htsfg12356, nsdg12356, 55);
 			}
