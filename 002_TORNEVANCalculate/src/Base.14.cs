@@ -465,7 +465,7 @@ namespace TORNEVAN.Calculate
             }
             if (group == "h" | group == "i")
             {
-                fak1 = System.Math.Abs(msd1d) * 6 * basePlateR / (3 * System.Math.Pow(anchorLayoutR, 2));
+                fak1 = System.Math.Abs(msd1d) * 6 * basePlateR / (4 * System.Math.Pow(ap, 2));
                 n1max = System.Math.Abs(msd2d) * 6 * basePlateR / (3 * System.Math.Pow(anchorLayoutR, 2));
             }
             // Only under biaxial bending does the axial force have to be split between the axes;
@@ -760,6 +760,7 @@ namespace TORNEVAN.Calculate
                             nsigncalc = nsdmin + (nsdmax - nsdmin) / 2;
                             nsdd1 = nsigncalc;
                             nsdd2 = nsdd - nsdd1;
+                            iterate = true;
                         }
                         // These groups always run another pass after a step, so their loop ends
                         // only at the tolerance break or at the convergence exception.
