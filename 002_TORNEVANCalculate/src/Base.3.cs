@@ -277,7 +277,7 @@ namespace TORNEVAN.Calculate
                         if (System.Math.Round(x - f1x, 7) == 0)
                             break;
                         f1x = x;
-                        if (Fpx < 0 && Fpx > 2 * basePlateR)
+                        if (Fpx <= 0 || Fpx > 2 * basePlateR)
                             x = 2 * basePlateR;
                         else
                             x = Fpx;
@@ -336,7 +336,7 @@ namespace TORNEVAN.Calculate
             {
                 // The full-circle i2 adds the disk about the neutral axis to the transformed
                 // anchors.
-                i2 = System.Math.PI * Math.Pow(2 * basePlateR, 2) / 64 + System.Math.PI * Math.Pow(basePlateR, 2) * Math.Pow(x - basePlateR, 2) +
+                i2 = System.Math.PI * Math.Pow(2 * basePlateR, 4) / 64 + System.Math.PI * Math.Pow(basePlateR, 2) * Math.Pow(x - basePlateR, 2) +
                 n * (as1 * Math.Pow(x - d1, 2) + as2 * Math.Pow(x - d2, 2) + as3 * Math.Pow(x - d3, 2) + as4 * Math.Pow(x - d4, 2));
             }
 
@@ -897,7 +897,7 @@ namespace TORNEVAN.Calculate
             {
                 acnTemp = acnTemp * alphag;
             }
-            minc = Calculate.Double.SetMax(new double[] { cd1p, cd1n, cd2p, cd2n });
+            minc = Calculate.Double.SetMin(new double[] { cd1p, cd1n, cd2p, cd2n });
             double psisnTemp = 1;
             if (minc < cdcrnTemp)
             {
