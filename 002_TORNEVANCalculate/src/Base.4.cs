@@ -1287,7 +1287,7 @@ namespace TORNEVAN.Calculate
                 vsd22 = vsda2;
                 // alpham grows from 1 for pure sine to 2 for pure cosine of the shear angle.
                 alpham11 = Math.Pow(Math.Pow(Math.Cos(alphaa1) * 2.0, 2) + Math.Pow(Math.Sin(alphaa1), 2), 0.5);
-                alpham22 = Math.Pow(Math.Pow(Math.Cos(alphaa1) * 2.0, 2) + Math.Pow(Math.Sin(alphaa1), 2), 0.5);
+                alpham22 = Math.Pow(Math.Pow(Math.Cos(alphaa2) * 2.0, 2) + Math.Pow(Math.Sin(alphaa2), 2), 0.5);
             }
 
             fsd1 = Math.Pow(Math.Pow(nsd11, 2) + Math.Pow(vsd11, 2), 0.5);
