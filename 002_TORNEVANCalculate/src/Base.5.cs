@@ -466,7 +466,7 @@ namespace TORNEVAN.Calculate
             cl = c1n;
             alpha2 = alpha1 - 0.5 * PI;
             // The alpha2 = alpha1 - PI/2 rotation puts the c2p edge on the reference axis. This
-            // branch uses 2PI - |alpha2|, unlike the c2n case below, which adds |alpha2|.
+            // branch uses 2PI - |alpha2|, as does the c2n case below.
             alphav = 2 * PI - Math.Abs(alpha2);
             if (Math.Abs(alpha2) < PI)
             {
@@ -503,7 +503,7 @@ namespace TORNEVAN.Calculate
             cr = c1n;
             cl = c1p;
             alpha2 = alpha1 - 1.5 * PI;
-            alphav = 2 * PI + Math.Abs(alpha2);
+            alphav = 2 * PI - Math.Abs(alpha2);
             if (Math.Abs(alpha2) < PI)
             {
                 alphav = Math.Abs(alpha2);
@@ -700,7 +700,7 @@ namespace TORNEVAN.Calculate
 
 
             C = c1n;
-            cr = c2p + s1;
+            cr = c2p + s2;
             cl = c2n;
             sd = 0;
             ev = 0;
@@ -821,7 +821,7 @@ namespace TORNEVAN.Calculate
             }
             else
             {
-                alphav = 2 * PI + Math.Abs(alpha2);
+                alphav = 2 * PI - Math.Abs(alpha2);
             }
 
             ConcreteEdgeFailureValue Cefvd12n = ConcreteEdgeFailure();
@@ -850,7 +850,7 @@ namespace TORNEVAN.Calculate
             GetMaxCefg(dscefa22p, 0x8002, Cefvd22p);
 
 
-            C = c1p;
+            C = c2n;
             cr = c1n + s1;
             cl = c1p + s1;
             sd = 0;
@@ -910,7 +910,7 @@ namespace TORNEVAN.Calculate
             GetMaxCefg(dscefa32n, 0x4004, Cefvd32n);
 
 
-            C = c2n;
+            C = c2p;
             cr = c1p;
             cl = c1n + 2 * s1;
             sd = 0;
@@ -1042,9 +1042,9 @@ namespace TORNEVAN.Calculate
 
 
             ConcreteEdgeFailureValue Cefve41n = ConcreteEdgeFailure();
-            // This result and the following ones up to anchor 6 take vsda3 as their shear value,
-            // so they do not scale with vsda4, vsda5 or vsda6.
-            escefa41n = vsda3 * gammavrkc / vrkc;
+            // This result and the following ones up to anchor 6 take the shear value of their own
+            // anchor, vsda4, vsda5 or vsda6.
+            escefa41n = vsda4 * gammavrkc / vrkc;
             GetMaxCefg(escefa41n, 0x6008, Cefve41n);
 
             C = c2n;
@@ -1059,11 +1059,11 @@ namespace TORNEVAN.Calculate
             }
             else
             {
-                alphav = 2 * PI - alpha2;
+                alphav = 2 * PI + alpha2;
             }
 
             ConcreteEdgeFailureValue Cefve42n = ConcreteEdgeFailure();
-            escefa42n = vsda3 * gammavrkc / vrkc;
+            escefa42n = vsda4 * gammavrkc / vrkc;
             GetMaxCefg(escefa42n, 0x4008, Cefve42n);
 
 
@@ -1081,11 +1081,11 @@ namespace TORNEVAN.Calculate
             }
             else
             {
-                alphav = 2 * PI - alpha2;
+                alphav = 2 * PI + alpha2;
             }
 
             ConcreteEdgeFailureValue Cefve52n = ConcreteEdgeFailure();
-            escefa52n = vsda3 * gammavrkc / vrkc;
+            escefa52n = vsda5 * gammavrkc / vrkc;
             GetMaxCefg(escefa52n, 0x4010, Cefve52n);
 
             C = c2n;
@@ -1100,12 +1100,12 @@ namespace TORNEVAN.Calculate
             }
             else
             {
-                alphav = 2 * PI - alpha2;
+                alphav = 2 * PI + alpha2;
             }
 
 
             ConcreteEdgeFailureValue Cefve62n = ConcreteEdgeFailure();
-            escefa62n = vsda3 * gammavrkc / vrkc;
+            escefa62n = vsda6 * gammavrkc / vrkc;
             GetMaxCefg(escefa62n, 0x4020, Cefve62n);
 
 
@@ -1126,7 +1126,7 @@ namespace TORNEVAN.Calculate
 
 
             ConcreteEdgeFailureValue Cefve61p = ConcreteEdgeFailure();
-            escefa61p = vsda3 * gammavrkc / vrkc;
+            escefa61p = vsda6 * gammavrkc / vrkc;
             GetMaxCefg(escefa61p, 0xa020, Cefve61p);
         }
     }
