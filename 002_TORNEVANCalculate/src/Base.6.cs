@@ -104,7 +104,7 @@ namespace TORNEVAN.Calculate
 
             #region 第三次破坏图1
 
-            C = c2n;
+            C = c2p;
             cr = c1p;
             cl = c1n + 2*s1;
             sd = 0;
@@ -172,7 +172,7 @@ namespace TORNEVAN.Calculate
             sd = 0;
             ev = 0;
             alpha2 = alphaa6 - PI*3/2;
-            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI - alpha2;
+            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI + alpha2;
             obj = ConcreteEdgeFailure();
             fscefa62n = vsda3*gammavrkc/vrkc;
             GetMaxCefg(fscefa62n, 16416, obj);
@@ -187,7 +187,7 @@ namespace TORNEVAN.Calculate
             sd = 0;
             ev = 0;
             alpha2 = alphaa7 - PI*3/2;
-            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI - alpha2;
+            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI + alpha2;
             obj = ConcreteEdgeFailure();
             fscefa72n = vsda3*gammavrkc/vrkc;
             GetMaxCefg(fscefa72n, 16448, obj);
@@ -202,7 +202,7 @@ namespace TORNEVAN.Calculate
             sd = 0;
             ev = 0;
             alpha2 = alphaa8 - PI*3/2;
-            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI - alpha2;
+            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI + alpha2;
             obj = ConcreteEdgeFailure();
             fscefa82n = vsda3*gammavrkc/vrkc;
             GetMaxCefg(fscefa82n, 16512, obj);
@@ -294,7 +294,7 @@ namespace TORNEVAN.Calculate
 
             #region 第三次破坏图1
 
-            C = c2n;
+            C = c2p;
             cr = c1p;
             cl = c1n + 2*s1;
             sd = 0;
@@ -360,7 +360,7 @@ namespace TORNEVAN.Calculate
             sd = 0;
             ev = 0;
             alpha2 = alphaa7 - PI*3/2;
-            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI - alpha2;
+            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI + alpha2;
             obj = ConcreteEdgeFailure();
             gscefa72n = vsda3*gammavrkc/vrkc;
             GetMaxCefg(gscefa72n, 16448, obj);
@@ -375,7 +375,7 @@ namespace TORNEVAN.Calculate
             sd = 0;
             ev = 0;
             alpha2 = alphaa8 - PI*3/2;
-            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI - alpha2;
+            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI + alpha2;
             obj = ConcreteEdgeFailure();
             gscefa82n = vsda3*gammavrkc/vrkc;
             GetMaxCefg(gscefa82n, 16512, obj);
@@ -390,7 +390,7 @@ namespace TORNEVAN.Calculate
             sd = 0;
             ev = 0;
             alpha2 = alphaa9 - PI*3/2;
-            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI - alpha2;
+            alphav = Math.Abs(alpha2) < PI ? Math.Abs(alpha2) : 2*PI + alpha2;
             obj = ConcreteEdgeFailure();
             gscefa92n = vsda3*gammavrkc/vrkc;
             GetMaxCefg(gscefa92n, 16640, obj);
