@@ -259,7 +259,7 @@ namespace TORNEVAN.Calculate
             else ev = 0;
             alpha2 = alpha1 - 3 * PI / 2;
             if (Math.Abs(alpha2) < PI) alphav = Math.Abs(alpha2);
-            else alphav = 2 * PI - alpha2;
+            else alphav = 2 * PI + alpha2;
             SValue = ConcreteEdgeFailure();
             hscefg562n = vgsdd * gammavrkc / vrkc;
             GetMaxCefg(hscefg562n, 16432, SValue);
@@ -299,9 +299,9 @@ namespace TORNEVAN.Calculate
             sd = 0;
             if (vsd2d != 0) ev = Math.Abs(mtsdd / vsd2d);
             else ev = 0;
-            alpha2 = alpha1;
+            alpha2 = alpha1 - 3 * PI / 2;
             if (Math.Abs(alpha2) < PI) alphav = Math.Abs(alpha2);
-            else alphav = 2 * PI - alpha2;
+            else alphav = 2 * PI + alpha2;
             SValue = ConcreteEdgeFailure();
             lscefg232n = vgsdd * gammavrkc / vrkc;
             GetMaxCefg(lscefg232n, 16390, SValue);
