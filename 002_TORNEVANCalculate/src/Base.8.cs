@@ -339,7 +339,7 @@ namespace TORNEVAN.Calculate
             alphag = 1;
             // The sub-group spans only half of anchorLayoutR, so the remaining anchorLayoutR +
             // anchorLayoutR / 2 in direction 1 is added to the negative edge.
-            sd1 = anchorLayoutR / 2; en1 = 0; sd2 = 0; en2 = 0; cd1p = c1p;               cd1n = c1n + anchorLayoutR + anchorLayoutR / 2; cd2p = c2p;   cd2n = c2n + ap;
+            sd1 = anchorLayoutR / 2; en1 = 0; sd2 = ap; en2 = 0; cd1p = c1p;               cd1n = c1n + anchorLayoutR + anchorLayoutR / 2; cd2p = c2p;   cd2n = c2n + ap;
             ConcreteConeFailure(); if (Diviation == 29) { 
                 CombinedConcreteConeFailure(); if (nrkpb < nrkc) { nrkc = nrkpb; }
             }
@@ -387,7 +387,7 @@ namespace TORNEVAN.Calculate
             GetMaxGcpf(hscpfg246, 42);
 
             alphag = 1;
-            sd1 = anchorLayoutR / 2; en1 = 0; sd2 = ap; en2 = 0; cd1p = c1p + anchorLayoutR + anchorLayoutR / 2; cd1n = c1n;    cd2p = c2p;      cd2n = c2n;
+            sd1 = anchorLayoutR / 2; en1 = 0; sd2 = 2 * ap; en2 = 0; cd1p = c1p + anchorLayoutR + anchorLayoutR / 2; cd1n = c1n;    cd2p = c2p;      cd2n = c2n;
             ConcreteConeFailure(); if (Diviation == 29) { 
                 CombinedConcreteConeFailure(); if (nrkpb < nrkc) { nrkc = nrkpb; }
             }
@@ -424,8 +424,8 @@ namespace TORNEVAN.Calculate
 
             alphag = 5.0 / 6;
             // This group has the same spacing as the previous one, but the leftover half of
-            // anchorLayoutR is added to the negative edge in direction 2 instead.
-            sd1 = anchorLayoutR + anchorLayoutR / 2; en1 = 0; sd2 = 2 * ap; en2 = 0; cd1p = c1p;         cd1n = c1n;    cd2p = c2p;        cd2n = c2n + anchorLayoutR / 2;
+            // anchorLayoutR is added to the positive edge in direction 1 instead.
+            sd1 = anchorLayoutR + anchorLayoutR / 2; en1 = 0; sd2 = 2 * ap; en2 = 0; cd1p = c1p + anchorLayoutR / 2;         cd1n = c1n;    cd2p = c2p;        cd2n = c2n;
             ConcreteConeFailure(); if (Diviation == 29) { 
                 CombinedConcreteConeFailure(); if (nrkpb < nrkc) { nrkc = nrkpb; }
             }
@@ -479,9 +479,9 @@ namespace TORNEVAN.Calculate
             GetMaxGcpf(lscpfg23, 6);
 
             alphag = 2.0 / 3;
-            // The full group keeps the aint shift on the positive edge in direction 2 and the full
-            // li spacing in direction 1. Its mask is 8191, as in the other groups.
-            sd1 = li; en1 = 0; sd2 = aint; en2 = 0; cd1p = c1p;       cd1n = c1n;              cd2p = c2p + aint; cd2n = c2n;
+            // The full group adds nothing to the edges, keeping the aint spacing in direction 2 and
+            // the full li spacing in direction 1. Its mask is 8191, as in the other groups.
+            sd1 = li; en1 = 0; sd2 = aint; en2 = 0; cd1p = c1p;       cd1n = c1n;              cd2p = c2p; cd2n = c2n;
             ConcreteConeFailure(); if (Diviation == 29) { 
                 CombinedConcreteConeFailure(); if (nrkpb < nrkc) { nrkc = nrkpb; }
             }
