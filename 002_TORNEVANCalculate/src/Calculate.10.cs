@@ -174,9 +174,9 @@ namespace TORNEVAN.Calculate
             {
                 if (finalData.tensionLoadOnAnchor[i] > 0.0d)
                 {
-                    // Each tension is rounded down before it is added to the sum, while the moment
-                    // terms below use the unrounded load.
-                    sumTensioni += Math.Floor(finalData.tensionLoadOnAnchor[i]);
+                    // Each tension is added to the sum unrounded, matching the load used in the
+                    // moment terms below.
+                    sumTensioni += finalData.tensionLoadOnAnchor[i];
                     mcx += finalData.tensionLoadOnAnchor[i] * arm.x[i];
                     mcy += finalData.tensionLoadOnAnchor[i] * arm.y[i];
                 }
