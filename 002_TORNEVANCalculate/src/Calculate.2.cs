@@ -563,12 +563,12 @@ namespace TORNEVAN.Calculate
                 {
                     if (finalData.methodBVerifications.concreteConeFailureGroup[f].anchorId.Contains(i))
                     {
-                        // Indexes tensionLoadOnAnchor by group index f, not anchor index i, while
-                        // ShearOnAnchor and combinedLoadOnAnchor use i. The lever-arm formula only
-                        // applies while the tension ratio is below 1.
-                        if (localTornevanProject.Leverarm.Installation != 0 && finalData.tensionLoadOnAnchor[f] / finalData.methodBVerifications.concreteConeFailureGroup[f].TensConFailVal.f0rd < 1)
+                        // Indexes tensionLoadOnAnchor, ShearOnAnchor and combinedLoadOnAnchor by
+                        // anchor index i. The lever-arm formula only applies while the tension
+                        // ratio is below 1.
+                        if (localTornevanProject.Leverarm.Installation != 0 && finalData.tensionLoadOnAnchor[i] / finalData.methodBVerifications.concreteConeFailureGroup[f].TensConFailVal.f0rd < 1)
                         {
-                            vrk = localTornevanProject.Leverarm.Alpham * m0rks * (1 - finalData.tensionLoadOnAnchor[f] / finalData.methodBVerifications.concreteConeFailureGroup[f].TensConFailVal.f0rd) / (e1 + a3);
+                            vrk = localTornevanProject.Leverarm.Alpham * m0rks * (1 - finalData.tensionLoadOnAnchor[i] / finalData.methodBVerifications.concreteConeFailureGroup[f].TensConFailVal.f0rd) / (e1 + a3);
                             // Caps the lever-arm shear resistance at the group's cone resistance,
                             // converting through gammam0rks and the factor 1000.
                             if (vrk * 1000 / gammam0rks > finalData.methodBVerifications.concreteConeFailureGroup[f].TensConFailVal.frd)
@@ -635,9 +635,9 @@ namespace TORNEVAN.Calculate
             {
                 for (int j = 0; j < arm.numarm; j++)
                 {
-                    // Divides by e1 / a3, unlike method B, which divides by e1 + a3. A tension
-                    // equal to frdsing makes the resistance zero and betaf infinite.
-                    double f1rdlasing = localTornevanProject.Leverarm.Alpham * m0rks * (1 - finalData.tensionLoadOnAnchor[j] / frdsing) / (e1 / a3);
+                    // Divides by e1 + a3, like method B. A tension equal to frdsing makes the
+                    // resistance zero and betaf infinite.
+                    double f1rdlasing = localTornevanProject.Leverarm.Alpham * m0rks * (1 - finalData.tensionLoadOnAnchor[j] / frdsing) / (e1 + a3);
                     if (f1rdlasing * 1000 / gammam0rks > frdsing)
                     {
                         f1rdlasing = frdsing * gammam0rks / 1000;
