@@ -344,11 +344,11 @@ namespace TORNEVAN.Calculate
                     List<PointF> groupBy_y = anchors.FindAll(x => x.Y == anchors[0].Y).ToList();
                     List<PointF> groupBy_x = anchors.FindAll(x => x.X == anchors[0].X).ToList();
 
-                    var bfixX = localTornevanProject.Anchorgroup.Equals("z")
+                    var bfixX = localTornevanProject.Anchorgroup.Equals("Z")
                                     ? CustomBfixX(poli)
                                     : (double)localTornevanProject.Anchorplate.bfix1;
 
-                    var bfixY = localTornevanProject.Anchorgroup.Equals("z")
+                    var bfixY = localTornevanProject.Anchorgroup.Equals("Z")
                                     ? CustomBfixY(poli)
                                     : (double)localTornevanProject.Anchorplate.bfix2;
 
