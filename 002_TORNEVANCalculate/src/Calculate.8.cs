@@ -1096,10 +1096,10 @@ namespace TORNEVAN.Calculate
 
             // Calcolo dei momenti rispetto agli assi antisimmetrici
             ris_geo.ia = (ris_geo.ix + ris_geo.iy) / 2 +
-                         Math.Sqrt(Math.Pow(ris_geo.ix - ris_geo.iy, 2)) +
-                         4 * Math.Pow(ris_geo.ixy, 2) / 2;
-            ris_geo.ib = (ris_geo.ix + ris_geo.iy) / 2 - Math.Sqrt(Math.Pow(ris_geo.ix - ris_geo.iy, 2)) +
-                         4 * Math.Pow(ris_geo.ixy, 2) / 2;
+                         Math.Sqrt(Math.Pow(ris_geo.ix - ris_geo.iy, 2) +
+                         4 * Math.Pow(ris_geo.ixy, 2)) / 2;
+            ris_geo.ib = (ris_geo.ix + ris_geo.iy) / 2 - Math.Sqrt(Math.Pow(ris_geo.ix - ris_geo.iy, 2) +
+                         4 * Math.Pow(ris_geo.ixy, 2)) / 2;
 
             ris_geo.ia = TruncateToSignificantDigits(ris_geo.ia, significantDigits);
             ris_geo.ib = TruncateToSignificantDigits(ris_geo.ib, significantDigits);
