@@ -40,9 +40,9 @@ namespace TORNEVAN.Calculate
               // Each anchor takes direct shear in proportion to its slotted weight, so an anchor
               // with slottedX 0 takes no X shear. Example: vsd1d 10000 over weights 1, 1, 0 gives
               // 5000, 5000, 0.
-              load = (vsd1d / slottedTotalX) * arm.slottedX[i];
+              load = slottedTotalX == 0 ? 0 : (vsd1d / slottedTotalX) * arm.slottedX[i];
               xShearLoadArm.Add(load);
-              load = (vsd2d / slottedTotalY) * arm.slottedY[i];
+              load = slottedTotalY == 0 ? 0 : (vsd2d / slottedTotalY) * arm.slottedY[i];
               yShearLoadArm.Add(load);
               // The centroid used for torsion is weighted crosswise: x positions by Y weights, y
               // positions by X weights, because only anchors that can carry Y shear resist
@@ -52,8 +52,8 @@ namespace TORNEVAN.Calculate
            }
 
            // Example: anchors at x 0 and 100, each with slottedY 1, give xga 50.
-           xga = xga / slottedTotalY;
-           yga = yga / slottedTotalX;
+           xga = slottedTotalY == 0 ? 0 : xga / slottedTotalY;
+           yga = slottedTotalX == 0 ? 0 : yga / slottedTotalX;
 
 
            // Rounding to 12 decimals keeps float residue out of the centroid, so Mt below and the
@@ -422,11 +422,10 @@ namespace TORNEVAN.Calculate
         {
            double divisor = CalculateDpsihspForEurocode(minc);
            double dividend = Math.Pow((double)H / hmin, 2f / 3);
-           // The result is never below (H / hmin)^(2/3). The cap of 2 applies only when the
-           // edge-based value is the larger one.
+           // The result is (H / hmin)^(2/3), limited by the edge-based value and capped at 2.
            if (divisor < dividend)
-              return dividend;
-           return divisor > 2 ? 2 : divisor;
+              dividend = divisor;
+           return dividend > 2 ? 2 : dividend;
         }
 
         private double CalculateDpsihspForEurocode(double minc)

@@ -80,6 +80,24 @@ namespace TORNEVAN.Calculate.Tests
             Assert.Equal(Enumerable.Range(0, x.Count).Select(i => System.Math.Sqrt(vx[i] * vx[i] + vy[i] * vy[i])), calc.finalData.ShearOnAnchor);
         }
 
+        [Fact]
+        public void SplittingHeightFactorIsLimitedByTheEdgeDistance()
+        {
+            // Uncracked concrete 1000 thick with one edge at 100: splitting governs, and the
+            // height ratio (1000 / hmin)^(2/3) is limited by ((heff + 1.5 c) / hmin)^(2/3).
+            Base project = Sample.Project();
+            project.Edge.C1n = 100;
+            project.Concrete.Height = 1000;
+            project.Concrete.Cracked = false;
+            Calculate calc = Sample.Calculation(project);
+            Assert.Empty(calc.PreCheck());
+            var family = Sample.ShippedFamily();
+            Assert.Equal(1, calc.StartCalc(family));
+
+            double edgeBound = System.Math.Pow(((double)family.Anchor.Heff + 1.5 * 100) / (double)family.Anchor.Hmin, 2.0 / 3);
+            Assert.All(calc.finalData.tensionsplittingFailure.splittingFailureGroup, g => Assert.Equal(edgeBound, g.TensSplFailVal.psihsp, 6));
+        }
+
         [Theory]
         [InlineData("no loads", 3)]
         [InlineData("no plate thickness", 5)]
