@@ -49,10 +49,10 @@ namespace TORNEVAN.Calculate
             }
             double varPositive, varNegative;
             // The band is built around the larger value. For negative numbers "larger" is the one
-            // nearer zero and the band flips, so varNegative can exceed varPositive and the test
-            // fails.
-            varPositive = largerNum + largerNum * maxVariance;
-            varNegative = largerNum - largerNum * maxVariance;
+            // nearer zero; the band width uses its magnitude, so varNegative stays below
+            // varPositive.
+            varPositive = largerNum + Math.Abs(largerNum) * maxVariance;
+            varNegative = largerNum - Math.Abs(largerNum) * maxVariance;
             
             if ((varNegative <= smallerNum) && (varPositive >= smallerNum))
                 return true;
