@@ -281,9 +281,9 @@ namespace TORNEVAN.Calculate
                     }
                     else
                     {
-                        // An anchor in no group indexes nrkkpb by the anchor index, so nrkkpb must
-                        // have at least numarm entries here.
-                        if (this.nrkks > (0.7f * this.nrkkpb[i]) / this.gamma2)
+                        // An anchor in no group is checked against the single-anchor pull-out
+                        // resistance.
+                        if (this.nrkks > (0.7f * this.nrkkp) / this.gamma2)
                         {
                             return false;
                         }
@@ -311,7 +311,7 @@ namespace TORNEVAN.Calculate
                     }
                     else
                     {
-                        // Same fallback as above, but on the cone list; nrkkc must then hold at
+                        // Fallback indexed by anchor on the cone list; nrkkc must then hold at
                         // least numarm entries.
                         if (this.nrkks > (0.7f * this.nrkkc[i]) / this.gamma2)
                         {
@@ -359,8 +359,8 @@ namespace TORNEVAN.Calculate
 
         /// <summary>
         /// Returns the largest of four distances between opposite extremes of anchors and plate
-        /// polygon. On ties the last branch returns deltaX2, even when deltaX2 is smaller. Example:
-        /// deltas 5, 5, 3, 2 return 2. Throws if either coordinate list is empty, because Max and
+        /// polygon. On ties the last branch returns the largest of the four. Example:
+        /// deltas 5, 5, 3, 2 return 5. Throws if either coordinate list is empty, because Max and
         /// Min throw on an empty sequence.
         /// </summary>
         private double CalculateSmax()
@@ -398,7 +398,7 @@ namespace TORNEVAN.Calculate
             }
             else
             {
-                return deltaX2;
+                return Math.Max(Math.Max(deltaY1, deltaY2), Math.Max(deltaX1, deltaX2));
             }
         }
         private bool GenericGeometryCalcSus()
@@ -700,7 +700,8 @@ namespace TORNEVAN.Calculate
                 }
 
                 loopCountsus++;
-                norm0 = Math.Sqrt(Math.Pow(defvecx.u[0], 2) + Math.Pow(defvecx.u[1], 2) + Math.Pow(defvecx.u[2], 2));
+                if (!skipToHere)
+                    norm0 = Math.Sqrt(Math.Pow(defvecx.u[0], 2) + Math.Pow(defvecx.u[1], 2) + Math.Pow(defvecx.u[2], 2));
 
                 if (this.localTornevanProject.PlateOptimization.Active)
                 {
