@@ -71,8 +71,8 @@ namespace TORNEVAN.Data
                     this.groupAnchorConfiguration[1] = new int[] { 1, 1, 1 };
                     this.groupAnchorConfiguration[2] = new int[] { 1, 1, 1 };
                     break;
-                // For S the slotted group picks the layout; any other value leaves all three rows
-                // null, and the later sum then throws.
+                // For S the slotted group picks the layout; any other value falls back to the
+                // single centre anchor, the same as A.
                 case "S":
                     if (slottedGroup == "s1")
                     {
@@ -91,6 +91,12 @@ namespace TORNEVAN.Data
                         this.groupAnchorConfiguration[0] = new int[] { 1, 1, 1 };
                         this.groupAnchorConfiguration[1] = new int[] { 1, 1, 1 };
                         this.groupAnchorConfiguration[2] = new int[] { 1, 1, 1 };
+                    }
+                    else
+                    {
+                        this.groupAnchorConfiguration[0] = new int[] { 0, 0, 0 };
+                        this.groupAnchorConfiguration[1] = new int[] { 0, 1, 0 };
+                        this.groupAnchorConfiguration[2] = new int[] { 0, 0, 0 };
                     }
                     break;
                 default:
