@@ -67,12 +67,12 @@ namespace TORNEVAN.Data
         }
         
         /// <summary>
-        /// Language 1 is the fallback; if no language-1 entry exists the first lookup returns null
-        /// and the property access throws.
+        /// Language 1 is the fallback; if no language-1 entry exists the fallback value is null.
         /// </summary>
         public string GetArtnr()
         {
-            string artNr = assortment_infos.FirstOrDefault(x => x.LanguageID == 1).ArtNr;
+            AssortmentInformation fallback = assortment_infos.FirstOrDefault(x => x.LanguageID == 1);
+            string artNr = fallback != null ? fallback.ArtNr : null;
             int langID = Helper.Helper.getSelectedLanguage();
             AssortmentInformation info = assortment_infos.FirstOrDefault(x => x.LanguageID == langID);
             // A selected-language entry with an empty ArtNr keeps the language-1 value instead of
@@ -87,7 +87,8 @@ namespace TORNEVAN.Data
         /// </summary>
         public string GetRealname()
         {
-            string realName = assortment_infos.FirstOrDefault(x => x.LanguageID == 1).RealName;
+            AssortmentInformation fallback = assortment_infos.FirstOrDefault(x => x.LanguageID == 1);
+            string realName = fallback != null ? fallback.RealName : null;
             int langID = Helper.Helper.getSelectedLanguage();
             AssortmentInformation info = assortment_infos.FirstOrDefault(x => x.LanguageID == langID);
             if (info != null)
