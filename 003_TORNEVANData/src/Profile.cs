@@ -65,7 +65,7 @@ namespace TORNEVAN.Data
                 profile.Avz = row.GetDouble("Avz", false);
                 profile.Iz = row.GetDouble("Iz", false);
                 profile.Wz = row.GetDouble("Wz", false);
-                // Wplz is never assigned here, so it stays 0 on every loaded profile.
+                profile.Wplz = row.GetDouble("Wplz", false);
                 profile.iz1 = row.GetDouble("iz1", false);
                 profile.Zs = row.GetDouble("Zs", false);
                 profile.Ys = row.GetDouble("Ys", false);
