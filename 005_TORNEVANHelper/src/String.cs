@@ -33,8 +33,9 @@ namespace TORNEVAN.Helper
             decimal val;
             try
             {
-                // Text with a fraction, e.g. "2.5", fails int.Parse and yields 0.
-                val = int.Parse(decimal.Parse(o, System.Globalization.CultureInfo.InvariantCulture).ToString());
+                // Text with a fraction, e.g. "2.5", yields 0; "2.0" gives 2.
+                decimal d = decimal.Parse(o, System.Globalization.CultureInfo.InvariantCulture);
+                val = d == decimal.Truncate(d) ? decimal.Truncate(d) : 0;
             }
             catch (Exception)
             {
