@@ -170,9 +170,8 @@ namespace CommonData {
 				#endregion
 			}
 			GL.End();
-			// The matrix is popped before the caps are drawn, so the -angle rotation applies to
-			// the long faces but not to the caps.
-			GL.PopMatrix();//1layer
+			// The matrix stays pushed while the caps are drawn, so the -angle rotation applies to
+			// the long faces and to the caps alike.
 			GL.BindTexture(TextureTarget.Texture2D, 0);
 			if(Texture2 != 0)
 				GL.BindTexture(TextureTarget.Texture2D, Texture2);
@@ -196,6 +195,7 @@ namespace CommonData {
 
 			#endregion
 			GL.End();
+			GL.PopMatrix();//1layer
 			GL.BindTexture(TextureTarget.Texture2D, 0);
 			GL.Color3(Color.White);
 		}
@@ -573,7 +573,7 @@ namespace CommonData {
 			// 3.14 is used instead of Math.PI, so positions drift slightly from exact degrees. At
 			// 90 degrees the error is about 0.09 degrees.
 			const float pigreco_diviso360 = 3.14f / 180;
-			GL.Begin(BeginMode.LineLoop);
+			GL.Begin(BeginMode.LineStrip);
 			for(int i = start_angle; i <= arc_angle; i++) {
 
 				float xx = center.X + (float)Math.Sin(i * pigreco_diviso360) * radius;
@@ -947,7 +947,7 @@ namespace CommonData {
 			// its shape from the point count: 3, 4, 6 or more than 6.
 			DrawCaps(temp_2_caps, alpha, r, g, b, Texture2);
 			DrawCaps(points_btm, alpha, r, g, b, Texture2);
-			GL.BindTexture(TextureTarget.Texture2D, Texture2);
+			GL.BindTexture(TextureTarget.Texture2D, 0);
 		}
 		/// <summary>
 		/// Crea frastagliato data la direzione
