@@ -123,8 +123,12 @@ namespace CommonData
             {
                 labelColor = Color.Black;
             }
-            // Every call makes a new bitmap and a new texture id; earlier ones are not deleted
-            // here.
+            // Every call makes a new bitmap and a new texture id; the earlier bitmap is released
+            // here, the earlier texture by the scene after each frame.
+            if (tmp != null)
+            {
+                tmp.Dispose();
+            }
             tmp = CreateBitmapImage(label);
             Texture = (uint)LTexture(tmp);
         }
@@ -140,8 +144,8 @@ namespace CommonData
         }
 
         /// <summary>
-        /// Angles are in radians. Xpos, Ypos and Zpos are the quad's top-left corner;
-        /// distFromCamera is its distance from a view point on a sphere of radius zoom.
+        /// The angle is in degrees, theta and phi in radians. Xpos, Ypos and Zpos are the quad's
+        /// top-left corner; distFromCamera is its distance from a view point on a sphere of radius zoom.
         /// </summary>
         public void SetLabelParameters(float startX, float startY, float startZ, float distance, double zoom, double angle = 0, double theta = 0, double phi = 0)
         {
@@ -153,11 +157,11 @@ namespace CommonData
             this.theta = theta;
             this.phi = phi;
 
-            // The formulas below use the angle argument, not this converted field.
+            // The formulas below use the converted field, as DrawLabel does.
             this.angle = DegreeToRadian((float)angle);
 
-            Zpos = startZ + distance * Math.Cos(angle) + l_dim * figures * Math.Sin(theta) - l_height * Math.Sin(phi) * Math.Cos(theta);
-            Xpos = startX + distance * Math.Sin(angle) - l_dim * figures * Math.Cos(theta) - l_height * Math.Sin(phi) * Math.Sin(theta);
+            Zpos = startZ + distance * Math.Cos(this.angle) + l_dim * figures * Math.Sin(theta) - l_height * Math.Sin(phi) * Math.Cos(theta);
+            Xpos = startX + distance * Math.Sin(this.angle) - l_dim * figures * Math.Cos(theta) - l_height * Math.Sin(phi) * Math.Sin(theta);
             Ypos = startY + l_height * Math.Cos(phi);
 
             povX = (float)(zoom * Math.Sin(theta) * Math.Cos(phi));
@@ -192,8 +196,10 @@ namespace CommonData
             // Zfit. With Zfit 15 and a projection of 3, it is 0.8.
             myProspective = 1 - ((Xpos * povX + Zpos * povZ + Ypos * povY) / Zfit);
             
-            // l_dim and l_height are scaled in place, so repeated draws compound the scaling; the
+            // l_dim and l_height are scaled in place for this draw and restored at the end; the
             // caps below bound the result.
+            float baseDim = l_dim;
+            float baseHeight = l_height;
             l_dim = l_dim * Zfit * (float)myProspective / factor;
             l_height = l_height * Zfit * (float)myProspective / factor;
 
@@ -230,6 +236,8 @@ namespace CommonData
                                     (float)(startY - l_height * Math.Cos(phi)),
                                     (float)(startZ + distance * Math.Cos(angle) - l_dim * figures * Math.Sin(theta) + l_height * Math.Sin(phi) * Math.Cos(theta)));
             
+            l_dim = baseDim;
+            l_height = baseHeight;
             GL.DepthMask(true);
             GL.Disable(EnableCap.Blend);
         }
@@ -256,6 +264,8 @@ namespace CommonData
 
             myProspective = 1 - ((Xpos * povX + Zpos * povZ + Ypos * povY) / Zfit);
 
+            float baseDim = l_dim;
+            float baseHeight = l_height;
             l_dim = l_dim * Zfit * (float)myProspective / 1;
             l_height = l_height * Zfit * (float)myProspective / 1;
 
@@ -298,6 +308,8 @@ namespace CommonData
                                     (float)(startY - l_height * Math.Cos(phi)),
                                     (float)(startZ + distance * Math.Cos(angle) - l_dim * figures * Math.Sin(theta) + l_height * Math.Sin(phi) * Math.Cos(theta)));
 
+            l_dim = baseDim;
+            l_height = baseHeight;
             GL.DepthMask(true);
             GL.Disable(EnableCap.Blend);
         }
@@ -319,6 +331,8 @@ namespace CommonData
             // This is where the bitmap size is determined.
             intWidth = (int)objGraphics.MeasureString(sImageText, objFont).Width;
             intHeight = (int)objGraphics.MeasureString(sImageText, objFont).Height;
+            objGraphics.Dispose();
+            Bitmap objMeasureBmp = objBmpImage;
             if (!NPOTisSupported)
             {
                 // powerWidth and powerHeight are fields and are never reset, so they only grow
@@ -337,6 +351,7 @@ namespace CommonData
                 heightRatio = 1;
                 objBmpImage = new Bitmap(objBmpImage, new Size(intWidth, intHeight));
             }
+            objMeasureBmp.Dispose();
 
             // Create a new graphics object from the image.
             objGraphics = Graphics.FromImage(objBmpImage);
@@ -348,9 +363,14 @@ namespace CommonData
             objGraphics.SmoothingMode = SmoothingMode.AntiAlias;
             objGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
-            objGraphics.DrawString(sImageText, objFont,
-              new SolidBrush(labelColor), 0, 0);
+            using (SolidBrush objBrush = new SolidBrush(labelColor))
+            {
+                objGraphics.DrawString(sImageText, objFont,
+                  objBrush, 0, 0);
+            }
             objGraphics.Flush();
+            objGraphics.Dispose();
+            objFont.Dispose();
 
             return objBmpImage;
         }
@@ -400,15 +420,15 @@ namespace CommonData
         private double myProspective = 1;
 
         /// <summary>
-        /// Projects a world point to pixel coordinates. It divides by Z after projection, and the
-        /// result is undefined when Z is 0.
+        /// Projects a world point to pixel coordinates. It divides by W after projection, and the
+        /// result is undefined when W is 0.
         /// </summary>
         public Vector2 Convert(Vector3 pos, Matrix4 viewMatrix, Matrix4 projectionMatrix, int screenWidth, int screenHeight)
         {
             pos = Vector3.Transform(pos, viewMatrix);
-            pos = Vector3.Transform(pos, projectionMatrix);
-            pos.X = pos.X / pos.Z; //perspective divide.  
-            pos.Y = pos.Y / pos.Z;
+            Vector4 clip = Vector4.Transform(new Vector4(pos, 1), projectionMatrix);
+            pos.X = clip.X / clip.W; //perspective divide.  
+            pos.Y = clip.Y / clip.W;
             //pos.x is now in range [-1.0, 1.0]  
             pos.X = (pos.X + 1) * screenWidth / (float)2;
             pos.Y = (pos.Y + 1) * screenHeight / (float)2;
