@@ -16,7 +16,7 @@ namespace TORNEVAN.Splashscreen
          /// </summary>
          private Timer timer;
 
-        private bool closable = false;
+        private volatile bool closable = false;
 
         public Splash(byte[] image)
         {
