@@ -64,6 +64,7 @@ namespace MdbManager
             {
                 // The connection must be opened before the command executes, because ExecuteReader
                 // requires an open connection.
+                Close();
                 myconnection = new OleDbConnection(connectionString);
                 myconnection.Open(); 
                 command = new OleDbCommand(sql, myconnection);
@@ -73,6 +74,7 @@ namespace MdbManager
             }                
             catch (Exception e)
             {
+                myconnection?.Close();
                 throw e;
             }
         }
@@ -152,9 +154,9 @@ namespace MdbManager
         {
             // The reader is closed first because it holds the connection in use. The connection is
             // closed last.
-            sqReader.Close();
-            command.Dispose();
-            myconnection.Close();
+            sqReader?.Close();
+            command?.Dispose();
+            myconnection?.Close();
         }
 
 
