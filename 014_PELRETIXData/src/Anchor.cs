@@ -205,7 +205,7 @@ namespace PELRETIX.Data
             CommonData.Language.GetAll(Helper.Helper.REBunpackDirectory);
             // Both tables are joined, so the ID column is read as "Anchor.ID" to select the Anchor
             // table's key by name.
-            string selectstring = "select * from Anchor left join AnchorFire on AnchorFire.anchorID = Anchor.ID where Anchor.id='" + Id + "'";
+            string selectstring = "select * from Anchor left join AnchorFire on AnchorFire.anchorID = Anchor.ID where Anchor.id=" + Id;
 
             var conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Filepath + ";Persist Security Info=False");
             var cmd = new OleDbCommand(selectstring, conn);
@@ -839,13 +839,16 @@ namespace PELRETIX.Data
             // 12.5.
             var guessLanguageUsCulture = new System.Globalization.CultureInfo("en-US");
 
-            // Text1, Text2 and Secondary are read through their getters here, so the text written
-            // is the translation for the selected language.
+            // Text1, Text2 and Secondary are read from their private fields here, so the text
+            // written is the base-language text.
             foreach(var pi in GetType().GetProperties())
             {
                 if(pi.Name == "Filepath") continue;
 
                 var value = pi.GetValue(this, null);
+                if(pi.Name == "Text1") value = _text1;
+                else if(pi.Name == "Text2") value = _text2;
+                else if(pi.Name == "Secondary") value = _secondary;
                 sqlP.Append(pi.Name + ",");
                 if(pi.PropertyType == typeof(string))
                 {
