@@ -69,6 +69,13 @@ namespace PELRETIX.Data
             this.SminAg = mat.SminAg;
             this.PssScr = mat.PssScr;
             this.PssCcr = mat.PssCcr;
+            this.FireApproved = mat.FireApproved;
+            this.Fire_Scrfi = mat.Fire_Scrfi;
+            this.Fire_Ccrfi = mat.Fire_Ccrfi;
+            this.Fire_Smin = mat.Fire_Smin;
+            this.Fire_Cmin = mat.Fire_Cmin;
+            this.Fire_GammaMfi = mat.Fire_GammaMfi;
+            this.Fire_Gammainst = mat.Fire_Gammainst;
         }
 
         #endregion
@@ -231,7 +238,7 @@ namespace PELRETIX.Data
 
         /// <summary>
         /// Every public property except Filepath becomes a column named after the property,
-        /// including FireApproved and the Fire_ values. Filepath must be set before calling.
+        /// including the Fire_ values; FireApproved is stored in the column FireEnable. Filepath must be set before calling.
         /// </summary>
         public void Insert()
         {
@@ -259,7 +266,7 @@ namespace PELRETIX.Data
                 if (pi.Name != "Filepath")
                 {
                     object x = pi.GetValue(this, null);
-                    myStringBuilder.Append(pi.Name + ",");
+                    myStringBuilder.Append((pi.Name == "FireApproved" ? "FireEnable" : pi.Name) + ",");
 
                     myStringBuilder2.Append("?,");
                     // Positional '?' binding means the parameter order must match the column order
