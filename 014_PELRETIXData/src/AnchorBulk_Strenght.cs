@@ -10,7 +10,7 @@ namespace PELRETIX.Data
 {
     /// <summary>
     /// One row of the AnchorBulk_Strenght table; its public properties other than Filepath map
-    /// one-to-one to column names, which Insert relies on.
+    /// one-to-one to column names (FireApproved to FireEnable), which Insert relies on.
     /// </summary>
     public class AnchorBulk_Strenght
     {
@@ -106,6 +106,11 @@ namespace PELRETIX.Data
             this.FrkT5 = abs.FrkT5;
             this.GammaMc = abs.GammaMc;
             this.F0Rk = abs.F0Rk;
+            this.FireApproved = abs.FireApproved;
+            this.Fire_FRkfiR30 = abs.Fire_FRkfiR30;
+            this.Fire_FRkfiR60 = abs.Fire_FRkfiR60;
+            this.Fire_FRkfiR90 = abs.Fire_FRkfiR90;
+            this.Fire_FRkfiR120 = abs.Fire_FRkfiR120;
         }
 
         /// <summary>
@@ -148,8 +153,8 @@ namespace PELRETIX.Data
                     s.GammaMc = dr.GetDecimal(dr.GetOrdinal("GammaMc"));
                     s.F0Rk = dr.GetDecimal(dr.GetOrdinal("F0Rk"));
 
-                    // The column is FireEnable while the property is FireApproved, so Insert's
-                    // property-name columns do not match this read.
+                    // The column is FireEnable while the property is FireApproved; Insert maps
+                    // the property name back to this column.
                     s.FireApproved = dr.GetBoolean(dr.GetOrdinal("FireEnable"));
                     if (s.FireApproved)
                     {
@@ -253,7 +258,7 @@ namespace PELRETIX.Data
                 if (!(pi.Name == "Filepath"))
                 {
                     Object o = pi.GetValue(this, null);
-                    sqlCommand.Append(pi.Name + ",");
+                    sqlCommand.Append((pi.Name == "FireApproved" ? "FireEnable" : pi.Name) + ",");
                     // OLE DB binds positional "?" markers in the order parameters are added, so
                     // the parameter order must follow the column order.
                     sqlValues.Append("?,");
