@@ -199,8 +199,7 @@ namespace PELRETIX.Data
 
         /// <summary>
         /// Loads only the base-language rows (languageid '1'); translations come from the
-        /// per-language columns on the same row. NL, PL and Letter columns are not read here, so
-        /// those properties stay null.
+        /// per-language columns on the same row. Letter and the NL and PL columns are read as well.
         /// </summary>
         public static List<Assortment> GetAll(string Filepath)
         {
@@ -246,6 +245,11 @@ namespace PELRETIX.Data
                     ass.RealnameFR = oleDbReader.GetString(oleDbReader.GetOrdinal("realnamefr"));
                     ass.ArtNrDE = oleDbReader.GetString(oleDbReader.GetOrdinal("artnrde"));
                     ass.RealnameDE = oleDbReader.GetString(oleDbReader.GetOrdinal("realnamede"));
+                    ass.ArtNrNL = oleDbReader.GetString(oleDbReader.GetOrdinal("artnrnl"));
+                    ass.RealnameNL = oleDbReader.GetString(oleDbReader.GetOrdinal("realnamenl"));
+                    ass.ArtNrPL = oleDbReader.GetString(oleDbReader.GetOrdinal("artnrpl"));
+                    ass.RealnamePL = oleDbReader.GetString(oleDbReader.GetOrdinal("realnamepl"));
+                    ass.Letter = oleDbReader.GetString(oleDbReader.GetOrdinal("letter"));
 
                     assortments.Add(ass);
                 }
@@ -282,12 +286,10 @@ namespace PELRETIX.Data
                     Artnr = oleDbReader.GetString(oleDbReader.GetOrdinal("artnr"));
                     Letter = oleDbReader.GetString(oleDbReader.GetOrdinal("letter"));
                     Realname = oleDbReader.GetString(oleDbReader.GetOrdinal("realname"));
-                    // Tfix uses decimal.Parse with the current culture and no separator
-                    // replacement, unlike Tfixmax and Tfixmin below, so a value written with the
-                    // other mark can throw or be misread.
-                    Tfix = decimal.Parse(oleDbReader.GetString(oleDbReader.GetOrdinal("tfix")));
-                    Tfixmax = decimal.Parse(oleDbReader.GetString(oleDbReader.GetOrdinal("tfixmax")).Replace(",", Datafile.decimalseperator()));
-                    Tfixmin = decimal.Parse(oleDbReader.GetString(oleDbReader.GetOrdinal("tfixmin")).Replace(",", Datafile.decimalseperator()));
+                    // Tfix goes through ConvertToDecimal, which accepts either decimal mark.
+                    Tfix = ConvertToDecimal(oleDbReader.GetString(oleDbReader.GetOrdinal("tfix")));
+                    Tfixmax = ConvertToDecimal(oleDbReader.GetString(oleDbReader.GetOrdinal("tfixmax")));
+                    Tfixmin = ConvertToDecimal(oleDbReader.GetString(oleDbReader.GetOrdinal("tfixmin")));
                     LanguageID = int.Parse(oleDbReader.GetString(oleDbReader.GetOrdinal("LanguageID")));
                     ParentID = int.Parse(oleDbReader.GetString(oleDbReader.GetOrdinal("ParentID")));
                     ID = int.Parse(oleDbReader.GetString(oleDbReader.GetOrdinal("ID")));
@@ -316,9 +318,8 @@ namespace PELRETIX.Data
         }
 
         /// <summary>
-        /// Writes this entry as a new row using Filepath, which must already be set. Artnr and
-        /// Realname go through their getters, so the stored base columns take the currently
-        /// selected language.
+        /// Writes this entry as a new row using Filepath, which must already be set. The base
+        /// columns take the stored base texts of Artnr and Realname, whatever language is selected.
         /// </summary>
         public void Insert()
         {
@@ -335,9 +336,9 @@ namespace PELRETIX.Data
             insertQuery.Parameters.AddWithValue("@AnchorID", System.Data.DbType.Int64).Value = AnchorID;
             insertQuery.Parameters.AddWithValue("@LanguageID", System.Data.DbType.Int64).Value = LanguageID;
             insertQuery.Parameters.AddWithValue("@ParentID", System.Data.DbType.Int64).Value = ParentID;
-            insertQuery.Parameters.AddWithValue("@artnr", System.Data.DbType.String).Value = Artnr;
+            insertQuery.Parameters.AddWithValue("@artnr", System.Data.DbType.String).Value = _artnr;
             insertQuery.Parameters.AddWithValue("@letter", System.Data.DbType.String).Value = Letter;
-            insertQuery.Parameters.AddWithValue("@realname", System.Data.DbType.String).Value = Realname;
+            insertQuery.Parameters.AddWithValue("@realname", System.Data.DbType.String).Value = _realname;
             insertQuery.Parameters.AddWithValue("@tfix", System.Data.DbType.Int64).Value = Tfix;
             insertQuery.Parameters.AddWithValue("@tfixmax", System.Data.DbType.Int64).Value = Tfixmax;
             insertQuery.Parameters.AddWithValue("@tfixmin", System.Data.DbType.Int64).Value = Tfixmin;
