@@ -268,11 +268,12 @@ namespace PELRETIX.Data
             {
                 if (property.Name != "Filepath")
                 {
-                    // Approval, Type and Anchorname are read through their getters, so the value
-                    // written is the translation for the selected language whenever one exists.
-                    // For example, with a non-default language selected and ApprovalDE filled,
-                    // ApprovalDE is stored in both the Approval and ApprovalDE columns.
-                    var value = property.GetValue(this, null);
+                    // Approval, Type and Anchorname are read from their backing fields, so the
+                    // default text is written rather than the translation for the selected language.
+                    var value = property.Name == "Approval" ? _approval
+                        : property.Name == "Type" ? _type
+                        : property.Name == "Anchorname" ? _anchorname
+                        : property.GetValue(this, null);
 
                     sql.Append(property.Name + ",");
                     // OLE DB binds "?" placeholders by position, not by name, so the parameter
@@ -561,22 +562,22 @@ namespace PELRETIX.Data
             OleDbCommand cmd = new OleDbCommand();
             cmd.Connection = conn;
 
-            // wcp is not part of this insert, so it falls to the column's default in the table.
             cmd.CommandText = "INSERT INTO LanguageText " +
-                "(ID,LanguageId,WordKey,LanguageText,tornevan,muf,zaldetix) " +
-                "VALUES(@ID,@LanguageId,@WordKey,@LanguageText,@tornevan,@muf,@zaldetix)";
+                "(ID,LanguageId,WordKey,LanguageText,tornevan,muf,zaldetix,wcp) " +
+                "VALUES(@ID,@LanguageId,@WordKey,@LanguageText,@tornevan,@muf,@zaldetix,@wcp)";
 
             cmd.Parameters.Add("@ID", OleDbType.Integer, 32);
             cmd.Parameters.Add("@LanguageId", OleDbType.Integer, 32);
-            // WordKey is declared as an Integer parameter although the property is a string, so
-            // the provider must convert each WordKey to a number when binding.
-            cmd.Parameters.Add("@WordKey", OleDbType.Integer, 32);
+            // WordKey is declared as a text parameter, matching the string property; 255 is the
+            // largest Jet text column size.
+            cmd.Parameters.Add("@WordKey", OleDbType.VarWChar, 255);
             // LongVarChar maps to a Jet memo column; the size of 3000 is the declared parameter
             // size used by Prepare.
             cmd.Parameters.Add("@LanguageText", OleDbType.LongVarChar, 3000);
             cmd.Parameters.Add("@tornevan", OleDbType.Boolean);
             cmd.Parameters.Add("@muf", OleDbType.Boolean);
             cmd.Parameters.Add("@zaldetix", OleDbType.Boolean);
+            cmd.Parameters.Add("@wcp", OleDbType.Boolean);
 
             cmd.Prepare();
             this.cmd = cmd;
@@ -608,6 +609,7 @@ namespace PELRETIX.Data
             cmd.Parameters[4].Value = this.tornevan;
             cmd.Parameters[5].Value = this.muf;
             cmd.Parameters[6].Value = this.zaldetix;
+            cmd.Parameters[7].Value = this.wcp;
             cmd.ExecuteNonQuery();
         }
 
@@ -643,8 +645,7 @@ namespace PELRETIX.Data
         }
 
         /// <summary>
-        /// Returns every text row in table order. tornevan is not read here, so it is always false on
-        /// these results, unlike Load.
+        /// Returns every text row in table order.
         /// </summary>
         public static List<LanguageText> GetAll(string Filepath)
         {
@@ -665,6 +666,7 @@ namespace PELRETIX.Data
                     result.LanguageId = dataReader.GetInt32(dataReader.GetOrdinal("LanguageId"));
                     result.WordKey = dataReader.GetString(dataReader.GetOrdinal("WordKey"));
                     result.Text = dataReader.GetString(dataReader.GetOrdinal("LanguageText"));
+                    result.tornevan = dataReader.GetBoolean(dataReader.GetOrdinal("tornevan"));
                     result.muf = dataReader.GetBoolean(dataReader.GetOrdinal("muf"));
                     result.zaldetix = dataReader.GetBoolean(dataReader.GetOrdinal("zaldetix"));
                     result.wcp = dataReader.GetBoolean(dataReader.GetOrdinal("wcp"));
