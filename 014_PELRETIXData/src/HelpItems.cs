@@ -31,8 +31,7 @@ namespace PELRETIX.Data
             conn.Close();
         }
         /// <summary>
-        /// Reads all rows but keeps only the last one, as Int16 values; the table columns must be
-        /// short integers for this to work.
+        /// Reads all rows but keeps only the last one, as Int32 values like GetAll.
         /// </summary>
         public void Load()
         {
@@ -42,15 +41,15 @@ namespace PELRETIX.Data
             OleDbDataReader dr = command.ExecuteReader();
             while (dr.Read())
             {
-                this.ID = dr.GetInt16(dr.GetOrdinal("ID"));
-                this.WordID = dr.GetInt16(dr.GetOrdinal("WordID"));
+                this.ID = dr.GetInt32(dr.GetOrdinal("ID"));
+                this.WordID = dr.GetInt32(dr.GetOrdinal("WordID"));
             }
             dr.Close();
             command.Dispose();
             conn.Close();
         }
         /// <summary>
-        /// Only WordID is filled, read as Int32, while Load reads the same column as Int16.
+        /// Only WordID is filled, read as Int32 as in Load.
         /// </summary>
         public static  List<HelpItems> GetAll(string Filepath)
         {
