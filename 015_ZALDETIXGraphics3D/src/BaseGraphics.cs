@@ -135,12 +135,14 @@ namespace ZALDETIX.Graphics3D
             double t = camera.GetTheta();
             double p = camera.GetPhi();
             double r = camera.GetRadius();
+            bool fboCreated = false;
 
             try
             {
                 if (fbosupported)
                 {
                     HelperGL.CreateFrameBuffer(FboWidth, FboHeight);
+                    fboCreated = true;
                 }
                 // Captures always use the standard viewpoint, whatever the user has orbited to.
                 camera.ResetCamera(0.75, -0.75, 16.0);
@@ -149,17 +151,16 @@ namespace ZALDETIX.Graphics3D
                 scene.Updatescene(projectData, ref camera);
                 paint();
                 HelperGL.TakeScreenNew(width, height, save, path, filename);
-                // Restores the user's view and a control-sized viewport for normal drawing.
-                camera.ResetCamera(t, p, r);
-                SetupViewport(ctrlWidth, ctrlHeight);
-                if (fbosupported)
+            }
+            finally
+            {
+                if (fboCreated)
                 {
                     HelperGL.DeleteFrameBuffer(FboWidth, FboHeight);
                 }
-            }
-            catch (Exception)
-            {
-                return;
+                // Restores the user's view and a control-sized viewport for normal drawing.
+                camera.ResetCamera(t, p, r);
+                SetupViewport(ctrlWidth, ctrlHeight);
             }
             return;
         }

@@ -100,12 +100,14 @@ namespace REB.Graphics3D
             double t = camera.GetTheta();
             double p = camera.GetPhi();
             double r = camera.GetRadius();
+            bool fboCreated = false;
 
             try
             {
                 if (fbosupported)
                 {
                     HelperGL.CreateFrameBuffer(FboWidth, FboHeight);
+                    fboCreated = true;
                 }
                 Scene.Zfit = scene.SetZoomFit(projectData);
                 camera.ResetCamera(-0.9, 0.3, Scene.Zfit);
@@ -114,16 +116,19 @@ namespace REB.Graphics3D
                 scene.UpdateScene(projectData, ref camera, evaluationData, calculationDone);
                 paint();
                 HelperGL.TakeScreenNew(width, height, save, path, filename);
-                camera.ResetCamera(t, p, r);
-                SetupViewport(ctrlWidth, ctrlHeight);
-                if (fbosupported)
-                {
-                    HelperGL.DeleteFrameBuffer(FboWidth, FboHeight);
-                }
             }
             catch (Exception)
             {
                 return;
+            }
+            finally
+            {
+                if (fboCreated)
+                {
+                    HelperGL.DeleteFrameBuffer(FboWidth, FboHeight);
+                }
+                camera.ResetCamera(t, p, r);
+                SetupViewport(ctrlWidth, ctrlHeight);
             }
         }
     }
