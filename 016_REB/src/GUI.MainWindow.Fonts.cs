@@ -175,7 +175,10 @@ namespace REB
             {
                 files = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory);
                 datafilename = Array.Find(files, file => Path.GetFileName(file).ToLower().StartsWith("rebdatafile-") && file.ToLower().EndsWith(".zip"));
-                datafileversion = Path.GetFileName(datafilename.Replace("rebdatafile-", "Database engine ").Replace(".zip", "").Replace("-", "."));
+                if (datafilename != null)
+                {
+                    datafileversion = Path.GetFileName(datafilename.Replace("rebdatafile-", "Database engine ").Replace(".zip", "").Replace("-", "."));
+                }
             }
 
             System.Windows.Controls.MenuItem mnuDatabaseVer = new System.Windows.Controls.MenuItem();
