@@ -468,6 +468,7 @@ namespace REB
             cmbApplicationSelection.ItemsSource = applicationCase;
             cmbApplicationSelection.Items.Refresh();
             cmbApplicationSelection.SelectedIndex = selected;
+            cmbApplicationSelection.SelectionChanged -= new SelectionChangedEventHandler(cmbApplicationSelection_SelectionChanged);
             cmbApplicationSelection.SelectionChanged += new SelectionChangedEventHandler(cmbApplicationSelection_SelectionChanged);
         }
 
