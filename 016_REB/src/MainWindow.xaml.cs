@@ -191,9 +191,9 @@ namespace REB
             }
             else
             {
-                // The previous selection is looked up through the existing structure's rebar type
+                // The previous selection is looked up through the new structure's rebar type
                 // id.
-                int oldID = projectData.existingStructure.rebarType.id;
+                int oldID = projectData.newStructure.rebarType.id;
                 if (rebarTypeList.FindIndex(x => x.id == oldID) < 0)
                 {
                     cmbNSRebarType.SelectedIndex = 0;
@@ -257,7 +257,8 @@ namespace REB
                 txtNSinclinationOfCompression.IsEnabled = false;
                 // When shear reinforcement is off, the strut angle is forced back to 45 degrees,
                 // so a later re-enable starts from that value.
-                projectData.newStructure.shearReinforcement.strutAngle = 45d;
+                if (projectData != null)
+                    projectData.newStructure.shearReinforcement.strutAngle = 45d;
             }
 
             if (projectData != null)
