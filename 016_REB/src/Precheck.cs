@@ -215,7 +215,10 @@ namespace REB
                 double diam = Math.Max(existing.upper.longitudinal.diameter, existing.bottom.longitudinal.diameter);
                 // The depth left between the upper and bottom covers must be at least twice the
                 // larger diameter, e.g. 300 − 30 − 30 = 240, against 2 × 20 = 40.
-                if (projectData.existingStructure.dimensions.length - existing.upper.longitudinal.ConcreteCover - existing.bottom.longitudinal.ConcreteCover < 2 * diam)
+                double depth = projectData.applicationType.Equals(Project.ApplicationType.INCAMICIATURA) || projectData.applicationType.Equals(Project.ApplicationType.PLATFORMA)
+                    ? projectData.existingStructure.dimensions.length
+                    : projectData.existingStructure.dimensions.thickness;
+                if (depth - existing.upper.longitudinal.ConcreteCover - existing.bottom.longitudinal.ConcreteCover < 2 * diam)
                 {
                     OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1139") + " " + Helper.Helper.getWords("1140"));
                 }
@@ -399,9 +402,9 @@ namespace REB
             }
 
             REB.Project.ExistingStructure existing = projectData.existingStructure;
-            // For jacketing the existing section's length takes the place of its thickness,
-            // matching the geometry check above.
-            if (!projectData.applicationType.Equals(Project.ApplicationType.INCAMICIATURA))
+            // For jacketing and platforms the existing section's length takes the place of its
+            // thickness, matching the geometry check above.
+            if (!(projectData.applicationType.Equals(Project.ApplicationType.INCAMICIATURA) || projectData.applicationType.Equals(Project.ApplicationType.PLATFORMA)))
             {
                 if (existing.upper.active && existing.upper.longitudinal.active && existing.upper.longitudinal.ConcreteCover > existing.dimensions.thickness / 2 - existing.upper.longitudinal.diameter)
                 {
