@@ -489,7 +489,7 @@ namespace REB {
             }
 			// The installation-length utilisation is shown only when the user set the installation
 			// length for this layer.
-			if(userLinst) {
+			if(userLinst && nsLayer.betaValues != null) {
 				OutputManager.OutputManager.AddMessage(OutputManager.Level.Data, "\t\tβₗᵢₙₛₜ : " + Math.Round(nsLayer.betaValues.betalinst, 1) + "%");
             }
 			OutputManager.OutputManager.AddMessage(OutputManager.Level.Data, "\t" + title);
