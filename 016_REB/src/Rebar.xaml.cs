@@ -196,7 +196,7 @@ namespace REB
             }
 
             SetElementsOpacity(grdRebarForm);
-            btnRemove.IsEnabled = true;
+            btnRemove.IsEnabled = grdrebar.SelectedIndex >= 0;
         }
 
         private void btnNew_Click(object sender, RoutedEventArgs e)
@@ -318,8 +318,8 @@ namespace REB
                 {
                     try
                     {
-                        // A missing file or a bad line lands in the catch; lines read before the
-                        // failure stay in the list.
+                        // A missing file lands in the catch; a bad line is skipped and the
+                        // remaining lines are still read.
                         StreamReader readFile = new StreamReader(this.directoryPath + filename);
                         while (!readFile.EndOfStream)
                         {
@@ -327,9 +327,16 @@ namespace REB
                             RebarView stationData = new RebarView();
                             // Loaded entries keep the dbElement value stored in JSON, which is
                             // false because only user grades are written.
-                            stationData = Newtonsoft.Json.JsonConvert.DeserializeObject<RebarView>(line);
+                            try
+                            {
+                                stationData = Newtonsoft.Json.JsonConvert.DeserializeObject<RebarView>(line);
 
-                            rebarList.Add(stationData);
+                                rebarList.Add(stationData);
+                            }
+                            catch (Exception ex)
+                            {
+                                Console.WriteLine(ex.Message);
+                            }
                         }
                         readFile.Close();
                         return true;
