@@ -1,5 +1,5 @@
 // Stand-in for the maker's update server (not available): a small HTTP server on 127.0.0.1 that answers the
-// requests of 011 Updater (Updater.cs) from its own configuration (one member and password, one installer file
+// requests of the Updater (Updater.cs) from its own configuration (one member and password, one installer file
 // and the program and datafile versions that installer brings):
 //   GET  /                  reachable
 //   POST /requireUpdate     UpdateData JSON -> {"enabled","updatable","file"} and a session cookie
@@ -163,7 +163,7 @@ namespace UpdateServer
         }
 
         /// <summary>
-        /// Datafile versions read "release-userID-number" (011 UpdaterConfig): release, then number, compare; the user ID does not.
+        /// Datafile versions read "release-userID-number" (the Updater's UpdaterConfig): release, then number, compare; the user ID does not.
         /// </summary>
         private static bool IsOlderDatafile(string posted, string current)
         {
