@@ -676,20 +676,20 @@ namespace REB
             // leads to opening the report.
             if (procret >= 0)
             {
-                bool fileGeretared = false;
+                bool fileGenerated = false;
                 int waitcount = 0;
                 // Polls every 750 ms until the PDF file exists and the engine has exited, giving
                 // up after 5000 polls (about 62 minutes) or as soon as the engine has exited
                 // without the file; the file is opened only if it appeared.
-                while ((!fileGeretared || !p.HasExited) && waitcount < 5000)
+                while ((!fileGenerated || !p.HasExited) && waitcount < 5000)
                 {
-                    fileGeretared = File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
-                    if (!fileGeretared && p.HasExited)
+                    fileGenerated = File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
+                    if (!fileGenerated && p.HasExited)
                         break;
                     System.Threading.Thread.Sleep(750);
                     waitcount++;
                 }
-                if (fileGeretared)
+                if (fileGenerated)
                     System.Diagnostics.Process.Start(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
                 else
                     System.Windows.MessageBox.Show(Helper.Helper.getWords("1040"), Helper.Helper.getWords("0644"), MessageBoxButton.OK, MessageBoxImage.Hand);

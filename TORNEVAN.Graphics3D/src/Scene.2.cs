@@ -158,7 +158,7 @@ namespace TORNEVAN.Graphics3D
                 anchorCenters.Add(ctr);
                 anchorSlots.Add(layout.anchorPositions[i].slotType);
             }
-            plateRadius = (float)(float)layout.radius / inputedScaledBy;
+            plateRadius = (float)layout.radius / inputedScaledBy;
             plateCorners3D.Clear();
             // A single plate corner means a circular plate: it holds the centre, and the circle is
             // approximated by a 30-sided polygon of the layout radius.
@@ -183,14 +183,14 @@ namespace TORNEVAN.Graphics3D
             }
             else for (int i = 0; i < layout.plateCorners.Count; i++){
                     OpenTK.Vector3 plateCorner = new OpenTK.Vector3();
-                    plateCorner.X = (float)(float)layout.plateCorners[i].Y / inputedScaledBy;
-                    plateCorner.Z = (float)(float)layout.plateCorners[i].X / inputedScaledBy;
-                    plateCorner.Y = fixed_origin.Y - (float)(float)data.Anchorplate.tfix / inputedScaledBy;
+                    plateCorner.X = (float)layout.plateCorners[i].Y / inputedScaledBy;
+                    plateCorner.Z = (float)layout.plateCorners[i].X / inputedScaledBy;
+                    plateCorner.Y = fixed_origin.Y - (float)data.Anchorplate.tfix / inputedScaledBy;
                     plateCorners3D.Add(plateCorner);
                 }
             // Profile centre offset in model units; later reused as the pivot for load labels and
             // as the profile centre for the inside test.
-            profileOffset = new Vector2((float)(float)layout.profileLayout.centerX/inputedScaledBy, (float)(float)layout.profileLayout.centerY/inputedScaledBy);
+            profileOffset = new Vector2((float)layout.profileLayout.centerX/inputedScaledBy, (float)layout.profileLayout.centerY/inputedScaledBy);
         }
 
         /*-- Optimize components size and put them in the right position--*/
@@ -236,11 +236,11 @@ namespace TORNEVAN.Graphics3D
 
             // A zero dimension gets a fixed placeholder size in model units so the plate is still
             // drawn; otherwise cm are scaled down, e.g. bfix2 = 30 cm gives width 0.3.
-            if (data.Anchorplate.bfix2 == 0) piastra.width = 0.7f; else { piastra.width = (float)(float)data.Anchorplate.bfix2 / inputedScaledBy; }
-            if (data.Anchorplate.bfix1 == 0) piastra.height = 0.7f; else piastra.height = (float)(float)data.Anchorplate.bfix1 / inputedScaledBy;
-            if (data.Anchorplate.tfix == 0) piastra.depth = 0.05f; else piastra.depth = (float)(float)data.Anchorplate.tfix / inputedScaledBy;
-            if (data.Anchorplate.le == 0) piastra.side_lenght = 1.2f; else piastra.side_lenght = (float)(float)data.Anchorplate.le / inputedScaledBy;
-            if (data.Anchorplate.basePlateR == 0) piastra.radius = 0.5f; else piastra.radius = (float)(float)data.Anchorplate.basePlateR / inputedScaledBy;
+            if (data.Anchorplate.bfix2 == 0) piastra.width = 0.7f; else { piastra.width = (float)data.Anchorplate.bfix2 / inputedScaledBy; }
+            if (data.Anchorplate.bfix1 == 0) piastra.height = 0.7f; else piastra.height = (float)data.Anchorplate.bfix1 / inputedScaledBy;
+            if (data.Anchorplate.tfix == 0) piastra.depth = 0.05f; else piastra.depth = (float)data.Anchorplate.tfix / inputedScaledBy;
+            if (data.Anchorplate.le == 0) piastra.side_lenght = 1.2f; else piastra.side_lenght = (float)data.Anchorplate.le / inputedScaledBy;
+            if (data.Anchorplate.basePlateR == 0) piastra.radius = 0.5f; else piastra.radius = (float)data.Anchorplate.basePlateR / inputedScaledBy;
 
             ancora.code = data.Anchorgroup;
             ancora.config = data.Matrix.AnchorgroupConfiguration;
@@ -271,13 +271,13 @@ namespace TORNEVAN.Graphics3D
             else if (data.Profile.Prof_ID == 12) { profilo.shape = 7; } //profile E
             
 
-            profilo.height = (float)(float)data.Profile.h/inputedScaledBy;
-            profilo.width = (float)(float)data.Profile.b / inputedScaledBy;
-            profilo.thickness = (float)(float)data.Profile.tw / inputedScaledBy;
-            profilo.secondThickness = (float)(float)data.Profile.tf / inputedScaledBy;
+            profilo.height = (float)data.Profile.h/inputedScaledBy;
+            profilo.width = (float)data.Profile.b / inputedScaledBy;
+            profilo.thickness = (float)data.Profile.tw / inputedScaledBy;
+            profilo.secondThickness = (float)data.Profile.tf / inputedScaledBy;
             profilo.angle = DegreeToRadian(data.Profile.Angle);
             profilo.mirror = data.Profile.mirrored;
-            profilo.profileEccentricity = new Vector2((float)(float)data.Profile.Ys / inputedScaledBy, (float)(float)data.Profile.Zs / inputedScaledBy);//uso le eccentricità perchè il profilo è definito rispetto al baricentro
+            profilo.profileEccentricity = new Vector2((float)data.Profile.Ys / inputedScaledBy, (float)data.Profile.Zs / inputedScaledBy);//uso le eccentricità perchè il profilo è definito rispetto al baricentro
             System.Drawing.PointF centroid= new System.Drawing.PointF();            
             // Custom profiles ignore the stored eccentricity; C, T and L shapes compute it from
             // their outline centroid, other shapes use zero.
@@ -361,8 +361,8 @@ namespace TORNEVAN.Graphics3D
                 for (int i = 0; i < layout.plateCorners.Count; i++)
                 {
                     System.Drawing.PointF vertex = new System.Drawing.PointF();
-                    vertex.Y= (float)(float)layout.plateCorners[i].Y / inputedScaledBy;
-                    vertex.X = (float)(float)layout.plateCorners[i].X / inputedScaledBy;
+                    vertex.Y= (float)layout.plateCorners[i].Y / inputedScaledBy;
+                    vertex.X = (float)layout.plateCorners[i].X / inputedScaledBy;
                     plateVertices.Add(vertex);
                 }
                 plate = new PolygonShape(plateCenter,plateVertices);
@@ -476,10 +476,10 @@ namespace TORNEVAN.Graphics3D
             ancora.anchorQuoteZ = anchorQz;
             ancora.anchorQuoteX = anchorQx;
             // Zero spacings fall back to 0.3 model units (30 cm) so anchors remain separated.
-            if (data.Anchorplate.S1 == 0) ancora.deltaZ1 = 0.3f; else { ancora.deltaZ1 = (float)(float)data.Anchorplate.S1 / inputedScaledBy; }
-            if (data.Anchorplate.S2 == 0) ancora.deltaX1 = 0.3f; else ancora.deltaX1 = (float)(float)data.Anchorplate.S2 / inputedScaledBy;            
-            if (data.Anchorplate.li == 0) ancora.anchor_spacing = 0.3f; else ancora.anchor_spacing = (float)(float)data.Anchorplate.li / inputedScaledBy;            
-            if (data.Anchorplate.anchorLayoutR == 0) ancora.anchor_radius = 0.3f; else ancora.anchor_radius = (float)(float)data.Anchorplate.anchorLayoutR / inputedScaledBy;
+            if (data.Anchorplate.S1 == 0) ancora.deltaZ1 = 0.3f; else { ancora.deltaZ1 = (float)data.Anchorplate.S1 / inputedScaledBy; }
+            if (data.Anchorplate.S2 == 0) ancora.deltaX1 = 0.3f; else ancora.deltaX1 = (float)data.Anchorplate.S2 / inputedScaledBy;            
+            if (data.Anchorplate.li == 0) ancora.anchor_spacing = 0.3f; else ancora.anchor_spacing = (float)data.Anchorplate.li / inputedScaledBy;            
+            if (data.Anchorplate.anchorLayoutR == 0) ancora.anchor_radius = 0.3f; else ancora.anchor_radius = (float)data.Anchorplate.anchorLayoutR / inputedScaledBy;
             ancora.deltaZ2 = ancora.deltaZ1;
             ancora.deltaX2 = ancora.deltaX1;
 
@@ -888,7 +888,7 @@ namespace TORNEVAN.Graphics3D
             }
             // Keeps the lever label from lying past the concrete border when the plate is wider
             // than the C2n distance.
-            float someDistegem=Math.Min(piastra.width / 2,cemento.distBorderC2n);//calculate some distance to dodge eccess, but im to lazy to calculate the real distance
+            float leverLabelDistance=Math.Min(piastra.width / 2,cemento.distBorderC2n);//calculate some distance to dodge eccess, but im to lazy to calculate the real distance
             
             if (ancora.code != "W")
             {
@@ -896,7 +896,7 @@ namespace TORNEVAN.Graphics3D
                 {
                     lblPlateDepth.SetLabelParameters(piastra.width / 2 + piastra.quoteDistance / 2, -piastra.depth / 2 + labelDistance, -piastra.height / 2 - piastra.quoteDistance / 2, labelDistance / 2, camera.GetRadius(), 30, camera.GetTheta(), camera.GetPhi());
 
-                    if (lever.offset > 0) { lblLever.SetLabelParameters(-(someDistegem)-piastra.quoteDistance/2-labelDistance, -piastra.depth/2, piastra.height/2, labelDistance / 2, camera.GetRadius(), 30, camera.GetTheta(), camera.GetPhi()); orderedLabels.Add(lblLever); pickingLabels.Add(lblLever); }
+                    if (lever.offset > 0) { lblLever.SetLabelParameters(-(leverLabelDistance)-piastra.quoteDistance/2-labelDistance, -piastra.depth/2, piastra.height/2, labelDistance / 2, camera.GetRadius(), 30, camera.GetTheta(), camera.GetPhi()); orderedLabels.Add(lblLever); pickingLabels.Add(lblLever); }
                 }
                 else if (piastra.shape == 2)
                 {
