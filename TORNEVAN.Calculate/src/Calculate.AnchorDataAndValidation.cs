@@ -315,7 +315,7 @@ namespace TORNEVAN.Calculate
 			}
 			if (this.Diviation == 29.0)
 			{
-				if (this.localTornevanProject.Seismic.Enabled)
+				if (this.localTornevanProject.Seismic.Enabled && anchor.SelectedCrackedTemperature != null)
 				{
 					if (this.localTornevanProject.Seismic.Category == "c1")
 					{
@@ -752,11 +752,11 @@ namespace TORNEVAN.Calculate
 			double value3;
 			if (this.localTornevanProject.Concrete.Cracked)
 			{
-				value3 = this.scr;
+				value3 = this.sccr;
 			}
 			else
 			{
-				value3 = this.sccr;
+				value3 = this.scr;
 			}
 			if (this.methodB || this.methodC)
 			{

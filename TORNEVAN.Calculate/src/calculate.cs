@@ -311,9 +311,9 @@ namespace TORNEVAN.Calculate
                     }
                     else
                     {
-                        // Fallback indexed by anchor on the cone list; nrkkc must then hold at
-                        // least numarm entries.
-                        if (this.nrkks > (0.7f * this.nrkkc[i]) / this.gamma2)
+                        // An anchor in no group is checked against the single-anchor cone
+                        // resistance, scaled as the group values are.
+                        if (this.nrkks > (0.7f * this.n0rkc * this.alphaseis) / this.gamma2)
                         {
                             return false;
                         }

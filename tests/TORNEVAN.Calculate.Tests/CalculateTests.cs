@@ -130,6 +130,45 @@ namespace TORNEVAN.Calculate.Tests
         }
 
         [Fact]
+        public void MethodCNeedsTheCriticalSpacingOfTheConcreteState()
+        {
+            // Cracked concrete, spacing 200: below the cracked scr (300), above the uncracked one (100).
+            Calculate calc = Sample.Calculation(Sample.Project());
+            Assert.Empty(calc.PreCheck());
+            var family = Sample.ShippedFamily();
+            family.Option = 5;
+            family.Anchor.Scr = 100;
+            family.Anchor.Sccr = 300;
+
+            Assert.Equal(-1, calc.StartCalc(family));
+            Assert.Contains(622, calc.finalData.unsuitableReasonList);
+        }
+
+        [Fact]
+        public void SeismicCapacityDesignOfABondedAnchorRunsWithoutACrackedTemperatureAndWithUnloadedAnchors()
+        {
+            // Compression and bending: anchors 3 and 4 carry no tension and belong to no cone group.
+            Base project = Sample.Project();
+            project.DesignLoads = new DesignLoads { Nsd = -50, Msd1 = 10 };
+            project.Seismic = new Seismic { Enabled = true, Category = "c1", CapacityDesign = "b", strLenght = 500 };
+            Calculate calc = Sample.Calculation(project);
+            Assert.Empty(calc.PreCheck());
+            var family = Sample.ShippedFamily();
+            family.Divation = 29;
+            family.Option = 1;
+            family.Seis_Approval = family.Anchor.Seis_Approved = family.Anchor.Seis_C1 = family.Anchor.MethodB_seis = true;
+
+            // No cracked bond strength selected: unsuitable (620), as without seismic design.
+            Assert.Equal(-1, calc.StartCalc(family));
+            Assert.Contains(620, calc.finalData.unsuitableReasonList);
+
+            family.Anchor.SelectedCrackedTemperature = new TORNEVAN.Data.AnchorTemperature { Nmm2_seism_C1 = 10 };
+            calc.StartCalc(family);
+            Assert.Equal(new[] { 0.0, 0.0 }, calc.finalData.tensionLoadOnAnchor.Skip(2));
+            Assert.Equal(2, calc.nrkkc.Count);
+        }
+
+        [Fact]
         public void CombinedFailureSpacingIsTheMeanSideOfTheAnchorHull()
         {
             // Nine anchors on a 100 grid: the hull keeps the eight outer ones and drops the centre.
