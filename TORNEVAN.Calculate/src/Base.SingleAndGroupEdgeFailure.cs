@@ -772,9 +772,7 @@ namespace TORNEVAN.Calculate
             else
                 cscefg241p = 0;
             GetMaxCefg(cscefg241p, 40970, obj);
-            // This condition shares g24vsda4 with the previous case, so a nonzero g24vsda4 alone
-            // enables both cases.
-            if (g34vsda3 != 0.0 | g24vsda4 != 0.0)
+            if (g34vsda3 != 0.0 | g34vsda4 != 0.0)
             {
                 C = c2n;
                 cr = c1n;
