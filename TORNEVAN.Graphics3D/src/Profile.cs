@@ -203,11 +203,10 @@ namespace TORNEVAN.Graphics3D
                     // profileDepth, so the centre sits on the top face rather than on the origin
                     // level.
                     center = new Vector3(Scene.fixed_origin); center.X += profileCenter.Y; center.Z += profileCenter.X; center.Y += profileDepth;
-                    // The inner radius is height/2 - 2*thickness and the outer radius is height/2.
-                    // For example, height 10 and thickness 1 give radii 3 and 5. A positive inner
-                    // radius needs height > 4*thickness. Angle has no visible effect on a ring,
-                    // and mirror is not applied.
-                    generalGeom.DrawCircleProfile(center, height / 2f - 2f * thickness, height / 2f, profileDepth, 50, alpha, r, g, b, Texture, Texture2);
+                    // The inner radius is height/2 - thickness and the outer radius is height/2.
+                    // For example, height 10 and thickness 1 give radii 4 and 5. Angle has no
+                    // visible effect on a ring, and mirror is not applied.
+                    generalGeom.DrawCircleProfile(center, height / 2f - thickness, height / 2f, profileDepth, 50, alpha, r, g, b, Texture, Texture2);
                     break;
                     
                 case 3:
