@@ -341,11 +341,11 @@ namespace Launcher.Data
             //TORNEVAN
             sqLite.SqReaderInit("SELECT * FROM Program_Settings WHERE program_ID = 1");
             sqLite.ReadNextLine();
-            // This read sits outside the try, so a missing row or column for this program throws
-            // out of Load and skips every later module.
-            this.TORNEVAN_button_logo = sqLite.ReadByte("buttonLogo");
+            // A missing row or column for this program leaves its logo unset and its name at
+            // the fallback, and the later modules still load.
             try
             {
+                this.TORNEVAN_button_logo = sqLite.ReadByte("buttonLogo");
                 this.TORNEVANName = sqLite.ReadString("programName");
             }
             catch (Exception e)
@@ -357,9 +357,9 @@ namespace Launcher.Data
             //MUF
             sqLite.SqReaderInit("SELECT * FROM Program_Settings WHERE program_ID = 2");
             sqLite.ReadNextLine();
-            this.MUF_button_logo = sqLite.ReadByte("buttonLogo");
             try
             {
+                this.MUF_button_logo = sqLite.ReadByte("buttonLogo");
                 this.MUFName = sqLite.ReadString("programName");
             }
             catch (Exception e)
@@ -370,9 +370,9 @@ namespace Launcher.Data
             //ZALDETIX
             sqLite.SqReaderInit("SELECT * FROM Program_Settings WHERE program_ID = 3");
             sqLite.ReadNextLine();
-            this.ZALDETIX_button_logo = sqLite.ReadByte("buttonLogo");
             try
             {
+                this.ZALDETIX_button_logo = sqLite.ReadByte("buttonLogo");
                 this.ZALDETIXName = sqLite.ReadString("programName");
             }
             catch (Exception e)
@@ -383,9 +383,9 @@ namespace Launcher.Data
             //REB
             sqLite.SqReaderInit("SELECT * FROM Program_Settings WHERE program_ID = 4");
             sqLite.ReadNextLine();
-            this.REB_button_logo = sqLite.ReadByte("buttonLogo");
             try
             {
+                this.REB_button_logo = sqLite.ReadByte("buttonLogo");
                 this.REBName = sqLite.ReadString("programName");
             }
             catch (Exception e)
@@ -396,15 +396,17 @@ namespace Launcher.Data
             //ETICS
             sqLite.SqReaderInit("SELECT * FROM Program_Settings WHERE program_ID = 5");
             sqLite.ReadNextLine();
-            this.ETICS_button_logo = sqLite.ReadByte("buttonLogo");
             try
             {
+                this.ETICS_button_logo = sqLite.ReadByte("buttonLogo");
                 this.ETICSName = sqLite.ReadString("programName");
             }
             catch (Exception e)
             {
                 this.ETICSName = "ETICS";
             }
+
+            sqLite.Close();
 
             #endregion applications
         }
