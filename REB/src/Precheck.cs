@@ -186,26 +186,25 @@ namespace REB
         private static void SpacingPrecheck(REB.Project.Base projectData)
         {
             REB.Project.ExistingStructure existing = projectData.existingStructure;
-            // Because of the operator precedence, the diameter test (spacing below twice the
-            // diameter) runs even when the layer or bar group is inactive; the minimum spacing of
-            // 20 applies only to active groups.
-            if ((existing.upper.active && existing.upper.longitudinal.active && existing.upper.longitudinal.ss < 20)
-                || existing.upper.longitudinal.ss < existing.upper.longitudinal.diameter * 2)
+            // Only active layers and bar groups are checked: spacing below 20 or below twice the
+            // diameter is an error.
+            if (existing.upper.active && existing.upper.longitudinal.active && (existing.upper.longitudinal.ss < 20
+                || existing.upper.longitudinal.ss < existing.upper.longitudinal.diameter * 2))
             {
                 OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1050") + " " + Helper.Helper.getWords("1049"));
             }
-            else if ((existing.upper.active && existing.upper.transverse.active && existing.upper.transverse.ss < 20)
-                || existing.upper.transverse.ss < existing.upper.transverse.diameter * 2)
+            else if (existing.upper.active && existing.upper.transverse.active && (existing.upper.transverse.ss < 20
+                || existing.upper.transverse.ss < existing.upper.transverse.diameter * 2))
             {
                 OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1051") + " " + Helper.Helper.getWords("1049"));
             }
-            if ((existing.bottom.active && existing.bottom.longitudinal.active && existing.bottom.longitudinal.ss < 20)
-                || existing.bottom.longitudinal.ss < existing.bottom.longitudinal.diameter * 2)
+            if (existing.bottom.active && existing.bottom.longitudinal.active && (existing.bottom.longitudinal.ss < 20
+                || existing.bottom.longitudinal.ss < existing.bottom.longitudinal.diameter * 2))
             {
                 OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1052") + " " + Helper.Helper.getWords("1049"));
             }
-            else if ((existing.bottom.active && existing.bottom.transverse.active && existing.bottom.transverse.ss < 20)
-                || existing.bottom.transverse.ss < existing.bottom.transverse.diameter * 2)
+            else if (existing.bottom.active && existing.bottom.transverse.active && (existing.bottom.transverse.ss < 20
+                || existing.bottom.transverse.ss < existing.bottom.transverse.diameter * 2))
             {
                 OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1053") + " " + Helper.Helper.getWords("1049"));
             }
@@ -228,15 +227,15 @@ namespace REB
             // The needed clear spacing is 2 diameters with drilling aid and 4 without, capped at
             // 40, e.g. 16 mm without aid gives min(40, 64) = 40.
             double space = Math.Min(40, (nw.drillingMethod.drillingAID ? 2 : 4) * nw.upper.longitudinal.diameter);
-            if ((nw.upper.active && nw.upper.longitudinal.active && nw.upper.longitudinal.ss < 20)
-                || nw.upper.longitudinal.ss - nw.upper.longitudinal.diameter < space)
+            if (nw.upper.active && nw.upper.longitudinal.active && (nw.upper.longitudinal.ss < 20
+                || nw.upper.longitudinal.ss - nw.upper.longitudinal.diameter < space))
             {
                 OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1054") + " " + Helper.Helper.getWords("1049"));
             }
 
             space = Math.Min(40, (nw.drillingMethod.drillingAID ? 2 : 4) * nw.bottom.longitudinal.diameter);
-            if ((nw.bottom.active && nw.bottom.longitudinal.active && nw.bottom.longitudinal.ss < 20)
-                || nw.bottom.longitudinal.ss - nw.bottom.longitudinal.diameter < space)
+            if (nw.bottom.active && nw.bottom.longitudinal.active && (nw.bottom.longitudinal.ss < 20
+                || nw.bottom.longitudinal.ss - nw.bottom.longitudinal.diameter < space))
             {
                 OutputManager.OutputManager.AddMessage(OutputManager.Level.error, Helper.Helper.getWords("1055") + " " + Helper.Helper.getWords("1049"));
             }

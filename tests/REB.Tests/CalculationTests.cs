@@ -98,6 +98,12 @@ namespace REB.Tests
             // Precheck writes Level.error; the window reads Level.Error.
             Assert.Contains("1044", Texts(Level.Error));
             Assert.Empty(Texts(Level.Data));
+
+            // The spacing of an inactive bar group is not checked.
+            project = Sample(ApplicationType.slabSlab);
+            project.existingStructure.upper.transverse.active = false;
+            project.existingStructure.upper.transverse.ss = 10;
+            Assert.Equal(0, Run(project));
         }
 
         /// <summary>
